@@ -1,0 +1,7 @@
+namespace Scripts
+{
+	public interface ILuaDispose
+	{
+		void OnDispose();
+	}
+}

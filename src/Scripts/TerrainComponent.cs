@@ -1,0 +1,12 @@
+using GameMain.ECS;
+
+namespace Scripts
+{
+    /// <summary>
+    /// Empty marker component.
+    /// </summary>
+    public class TerrainComponent : EntityComponent
+    {
+
+    }
+}

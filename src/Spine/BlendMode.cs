@@ -1,0 +1,11 @@
+namespace Spine {
+	/// <summary>
+	/// Normal is 0, the value of an unset field.
+	/// </summary>
+	public enum BlendMode {
+		Normal,
+		Additive,
+		Multiply,
+		Screen
+	}
+}

@@ -1,0 +1,8 @@
+namespace Spine.Unity {
+	public interface IHasSkeletonDataAsset {
+		/// <summary>
+		/// Getter only.
+		/// </summary>
+		SkeletonDataAsset SkeletonDataAsset { get; }
+	}
+}
