@@ -1,5 +1,3 @@
-using GameMain.ENTITY;
-using GameMain.ENUM;
 using UnityEngine;
 using XLua;
 

@@ -33,6 +33,10 @@ namespace Scripts
         {
             // Sensors are gathered once at start; sensor components added later are never updated.
             _Sensors = GetComponents<IFPSSensor>();
+            foreach (IFPSSensor sensor in _Sensors)
+            {
+                sensor.InitSensor();
+            }
             _CurTimeSensorUpdate = Time.time;
         }
 

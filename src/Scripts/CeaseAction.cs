@@ -1,6 +1,5 @@
 using UnityEngine;
 using XLua;
-using GameMain.Utils;
 using GameMain.ECS;
 
 namespace Scripts

@@ -44,9 +44,13 @@ namespace Scripts
 
                 if (trgObj != null) {
                     TargetObject = trgObj;
+                    _BlackBoard.AddData(AICond.IsTargetLiving, true);
+                    _BlackBoard.AddData(AICond.Data.TargetObject, TargetObject);
+                    return;
                 }
             }
 
+            // Only when no enemy is found is the target cleared from the blackboard.
             _BlackBoard.AddData(AICond.IsTargetLiving, false);
             _BlackBoard.AddData(AICond.Data.TargetObject, null);
             TargetObject = null;

@@ -94,9 +94,8 @@ namespace Scripts
                 {
                     _AssetBundleLoading = req.assetBundle;
                     UIPackage.AddPackage(_AssetBundleLoading);
-                    // Root is not assigned in this path, unlike LoadAss, so ammo and line creation
-                    // need it set elsewhere.
                     GameContext.Instance.Initialize();
+                    GameContext.Instance.Root = gameObject;
 
                     _InitPanels();
 
@@ -165,9 +164,7 @@ namespace Scripts
             float initWidth = AppConst.ScreenWidth;
             float initHeight = AppConst.ScreenHeight;
 
-            // Integer division: Screen.height / Screen.width is truncated, so for 1080x1920 it
-            // gives 1 and is compared against 1.778.
-            if (Screen.height / Screen.width > initHeight / initWidth)
+            if ((float)Screen.height / Screen.width > initHeight / initWidth)
             {
                 // Keeps the design aspect ratio: the height is scaled to the real screen ratio,
                 // e.g. 750/1080*1920 = 1333.

@@ -37,6 +37,9 @@ namespace Scripts
         public GameContext(int totalComponents, ContextInfo cxtInfo, Func<IEntity, IAutoRefCounter> safeCheckFactory = null, Func<IEntity> entityFactory = null) : base(totalComponents, cxtInfo, safeCheckFactory, entityFactory)
         {
             // Systems are initialized inside the constructor, before Root or any entity exists.
+            _System.Add(new ConfigSystem(), this).Add(new NetSystem(), this).Add(new ResourceSystem(), this).Add(new InputSystem(), this).Add(new CampSystem(), this)
+                .Add(new AiSystem(), this).Add(new SensorSystem(), this).Add(new MovementSystem(), this).Add(new WeaponSystem(), this).Add(new CollisionSystem(), this)
+                .Add(new HealthSystem(), this).Add(new DestroySystem(), this).Add(new CameraSystem(), this).Add(new RenderSystem(), this).Add(new PanelSystem(), this);
             _System.Initialize();
         }
 

@@ -43,16 +43,17 @@ namespace Scripts
 
             _ScriptTable.Set("self", this);
 
-            // ScriptName must be set before Awake runs; with an empty name the path becomes
-            // ".Awake" and no function is found.
+            // AddComponent runs Awake before LuaCreator can set ScriptName: the object bears its name.
+            if (_ScriptName == string.Empty)
+                _ScriptName = gameObject.name;
             LuaFunction awake = _ScriptTable.GetInPath<LuaFunction>(_ScriptName + ".Awake");
             if (awake != null)
             {
                 awake.Call(this, gameObject);
             }
             // 实现光速调用
-            _ScriptTable.Get(_ScriptName + ".Update", out _LuaUpdate);
-            _ScriptTable.Get(_ScriptName + ".Destroy", out _LuaDestroy);
+            _LuaUpdate = _ScriptTable.GetInPath<LuaFunction>(_ScriptName + ".Update");
+            _LuaDestroy = _ScriptTable.GetInPath<LuaFunction>(_ScriptName + ".Destroy");
         }
 
         void Update()

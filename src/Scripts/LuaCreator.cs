@@ -8,8 +8,8 @@ namespace Scripts
     public class LuaCreator
     {
         /// <summary>
-        /// Sets ScriptName after AddComponent; the Lua lookup in Awake reads it, so it only works
-        /// if Awake runs after this assignment.
+        /// The object is named after the script, which LuaComponent's Awake reads before
+        /// ScriptName is set here.
         /// </summary>
         public static LuaComponent CreateLuaComponent(string scriptName)
         {

@@ -236,6 +236,7 @@ namespace Scripts {
             else{
                 File.Copy(pathInPkg, md5DestFile, true);
             }
+            PlayerPrefs.SetString("AppVersion", AppConst.AppVersion);
             reader.Dispose();
             memory.Dispose();
             // Waits one frame before loading the script bundle from the sandbox.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.AI;
 using XLua;
-using GameMain.Utils;
 
 namespace Scripts
 {

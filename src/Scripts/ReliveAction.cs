@@ -1,7 +1,6 @@
 using UnityEngine;
 using XLua;
 using Scripts;
-using GameMain.Utils;
 using GameMain.ECS;
 
 namespace Scripts

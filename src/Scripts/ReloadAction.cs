@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.AI;
-using Assets.Scripts.AI;
 using XLua;
-using GameMain.Utils;
 using GameMain.ECS;
 
 namespace Scripts

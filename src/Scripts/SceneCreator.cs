@@ -1,5 +1,4 @@
 using GameMain.ECS;
-using RenraTix.Graph;
 using UnityEngine;
 using XLua;
 namespace Scripts

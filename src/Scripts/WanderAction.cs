@@ -6,7 +6,6 @@ using UnityEngine.AI;
 using System;
 using Assets.Scripts;
 using XLua;
-using GameMain.Utils;
 using GameMain.ECS;
 
 namespace Scripts

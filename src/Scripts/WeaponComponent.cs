@@ -4,8 +4,6 @@ using GameMain.ECS;
 using Assets.Scripts;
 
 using XLua;
-using GameMain.Utils;
-using GameMain.Entities;
 
 namespace Scripts
 {

@@ -39,4 +39,27 @@ namespace Telvatra
         /// </summary>
         void OnExecute(IActuator previous, IActuator next, IPrecondition settings, IPrecondition goalState, System.Action<IActuator> onEvtDone, System.Action<IActuator> onEvtFail);
     }
+
+    /// <summary>
+    /// What a brain knows, kept as a world state.
+    /// </summary>
+    public class Memory
+    {
+        private readonly IPrecondition _WorldState = new Precondition();
+
+        public IPrecondition GetWorldState()
+        {
+            return _WorldState;
+        }
+    }
+
+    public class Brain : IBrain
+    {
+        private readonly Memory _Memory = new Memory();
+
+        public Memory GetMemory()
+        {
+            return _Memory;
+        }
+    }
 }

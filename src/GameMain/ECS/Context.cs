@@ -136,6 +136,7 @@ namespace GameMain.ECS
             // directly after its release handler is detached.
             _CacheEntityDestroy = (object sender, EntityReleasedEvtArgs args) => {
                 _Entities.Remove(args.Entity);
+                foreach (var g in _Groups.Values) g.HandleEntitySilently(args.Entity);
                 _EntitiesCache = null;
 
                 if (_OnEntityWillDestroyed != null)
@@ -327,12 +328,9 @@ namespace GameMain.ECS
             return _EventContainer.GetMethod(mId);
         }
 
-        /// <summary>
-        /// This calls DeclareMethod, not Undeclare.
-        /// </summary>
         public void UndeclareMehtod(string mId, MethodHandler m)
         {
-            _EventContainer.DeclareMethod(mId, m);
+            _EventContainer.UndeclareMethod(mId, m);
         }
 
         public IMethod AttachMethod(string mId, MethodHandler m)

@@ -209,13 +209,14 @@ namespace GameMain.ECS
 
         /// <summary>
         /// This keeps the OnEntityReleased and OnEntityDestroy subscribers. Only the add and remove
-        /// handlers are dropped.
+        /// handlers are dropped; then OnEntityDestroy is raised, so the owning context lets go.
         /// </summary>
         public void Destory()
         {
             _OnComponentAdded = null;
             _OnComponentRemoved = null;
             _IsEnabled = false;
+            if (_OnEntityDestroy != null) _OnEntityDestroy(this, EntityReleasedEvtArgs.Create(this));
         }
 
         public void ClearEvtOnEntityReleased()

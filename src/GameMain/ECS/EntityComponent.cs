@@ -114,7 +114,7 @@ namespace GameMain.ECS
 
         public IMethod GetMethod(string mId) { return _EventComponent.MethodContainer.GetMethod(mId); }
 
-        public void UndeclareMehtod(string mId, MethodHandler m) { _EventComponent.MethodContainer.DeclareMethod(mId, m); }
+        public void UndeclareMehtod(string mId, MethodHandler m) { _EventComponent.MethodContainer.UndeclareMethod(mId, m); }
 
         public IMethod AttachMethod(string mId, MethodHandler m) { return _EventComponent.MethodContainer.AttachMethod(mId,m); }
 

@@ -100,7 +100,7 @@ namespace GameMain.ECS
         //< 静默处理，不引发任何事件 ，只用于GroupChanged 事件发生后，自动调整自己的成员.
         public void HandleEntitySilently(IEntity e)
         {
-            if (_Matcher.Matches(e))
+            if (e.IsEnabled && _Matcher.Matches(e))
             {
                 _AddEntitySilently(e);
                 return;
@@ -171,10 +171,10 @@ namespace GameMain.ECS
         }
         private void _RemoveEntity(IEntity e, string comType, IComponent component)
         {
-            _Entities.Remove(e);
-            _EntitesCache = null;
-            _EntityOneCache = null;
-            if (_OnEntityRemoved != null) _OnEntityRemoved(this, GroupChangedEvtArgs.Create(this, e, comType, component));
+            if (_RemoveEntitySilently(e))
+            {
+                if (_OnEntityRemoved != null) _OnEntityRemoved(this, GroupChangedEvtArgs.Create(this, e, comType, component));
+            }
         }
         #endregion
     }

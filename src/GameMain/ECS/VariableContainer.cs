@@ -107,11 +107,9 @@ namespace GameMain.ECS
             if (_DictVairable.TryGetValue(vId, out v))
             {
                 v.Reset();
-                // Deletes using the bare vId, while the variables themselves store under
-                // "Module.vId".
                 if (_DictVairable.Remove(vId))
                 {
-                    StorageAdapter.DeleteObject(vId);
+                    v.DeleteFromLocalStorage();
                 }
             }
 

@@ -1,0 +1,76 @@
+// Stand-in for the AnyThink ad SDK's value types (ATSize, ATRect, ATBannerAdLoadingExtra keys,
+// ATCallbackInfo) and its bundled MiniJSON, which hands the work to System.Text.Json.
+using System.Collections.Generic;
+
+namespace AnyThinkAds.Api
+{
+    public class ATSize
+    {
+        public int width;
+        public int height;
+        public bool usesPixel;
+
+        public ATSize(int width, int height, bool usesPixel)
+        {
+            this.width = width;
+            this.height = height;
+            this.usesPixel = usesPixel;
+        }
+    }
+
+    public class ATRect
+    {
+        public int x;
+        public int y;
+        public int width;
+        public int height;
+        public bool usesPixel;
+
+        public ATRect(int x, int y, int width, int height, bool usesPixel)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+            this.usesPixel = usesPixel;
+        }
+    }
+
+    public class ATBannerAdLoadingExtra
+    {
+        public const string kATBannerAdLoadingExtraBannerAdSizeStruct = "banner_ad_size_struct";
+        public const string kATBannerAdLoadingExtraAdaptiveWidth = "adaptive_width";
+        public const string kATBannerAdLoadingExtraAdaptiveOrientation = "adaptive_orientation";
+        public const int kATBannerAdLoadingExtraAdaptiveOrientationPortrait = 1;
+        public const string kATBannerAdShowingPisitionBottom = "bottom";
+    }
+
+    /// <summary>
+    /// What the SDK tells about a shown ad.
+    /// </summary>
+    public class ATCallbackInfo
+    {
+        Dictionary<string, object> info;
+
+        public ATCallbackInfo(Dictionary<string, object> info)
+        {
+            this.info = info;
+        }
+
+        public Dictionary<string, object> toDictionary()
+        {
+            return info;
+        }
+    }
+}
+
+namespace AnyThinkAds.ThirdParty.MiniJSON
+{
+    public static class Json
+    {
+        public static string Serialize(object obj)
+        {
+            return System.Text.Json.JsonSerializer.Serialize(obj);
+        }
+    }
+}

@@ -1,0 +1,82 @@
+// Stand-in for UnityEngine.AI, plainly: a NavMeshAgent moves its object straight to the destination at
+// its speed, frame by frame (stepped by Host), stopping within stoppingDistance; NavMesh.SamplePosition
+// answers the point itself; NavMeshObstacle only holds its settings.
+namespace UnityEngine.AI
+{
+    public struct NavMeshHit
+    {
+        public Vector3 position, normal;
+        public float distance;
+        public int mask;
+        public bool hit;
+    }
+
+    public enum NavMeshPathStatus { PathComplete = 0, PathPartial = 1, PathInvalid = 2 }
+
+    public static class NavMesh
+    {
+        public const int AllAreas = -1;
+        public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
+        {
+            hit = new NavMeshHit { position = sourcePosition, normal = Vector3.up, distance = 0f, mask = areaMask, hit = true };
+            return true;
+        }
+    }
+
+    public class NavMeshAgent : Behaviour
+    {
+        Vector3 _Destination;
+        bool _HasPath;
+        public float speed = 3.5f, angularSpeed = 120f, acceleration = 8f, stoppingDistance, radius = 0.5f, height = 2f, baseOffset;
+        public bool updatePosition = true, updateRotation = true, autoBraking = true, isStopped;
+        public Vector3 velocity { get; set; }
+        public bool pathPending { get { return false; } }
+        public bool hasPath { get { return _HasPath; } }
+        public bool isOnNavMesh { get { return isActiveAndEnabled; } }
+        public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }
+        public Vector3 destination { get { return _Destination; } set { SetDestination(value); } }
+        public Vector3 nextPosition { get { return transform.position; } set { transform.position = value; } }
+        public Vector3 steeringTarget { get { return _Destination; } }
+        public float remainingDistance { get { return _HasPath ? Vector3.Distance(transform.position, _Destination) : 0f; } }
+
+        public bool SetDestination(Vector3 target)
+        {
+            if (!isActiveAndEnabled)
+            {
+                Debug.LogError("\"SetDestination\" can only be called on an active agent that has been placed on a NavMesh.");
+                return false;
+            }
+            _Destination = target;
+            _HasPath = true;
+            return true;
+        }
+        public void ResetPath() { _HasPath = false; velocity = Vector3.zero; }
+        public bool Warp(Vector3 newPosition) { transform.position = newPosition; ResetPath(); return true; }
+        public void Move(Vector3 offset) { transform.position += offset; }
+        public void Stop() { isStopped = true; }
+        public void Resume() { isStopped = false; }
+
+        /// <summary>One frame of movement (called by Host after the coroutines).</summary>
+        internal void Step(float dt)
+        {
+            if (!_HasPath || isStopped) { velocity = Vector3.zero; return; }
+            Vector3 pos = transform.position;
+            if (Vector3.Distance(pos, _Destination) <= stoppingDistance) { velocity = Vector3.zero; return; }
+            Vector3 next = Vector3.MoveTowards(pos, _Destination, speed * dt);
+            Vector3 d = _Destination - pos;
+            if (stoppingDistance > 0f && Vector3.Distance(next, _Destination) < stoppingDistance)
+                next = _Destination - d.normalized * stoppingDistance;
+            velocity = dt > 0f ? (next - pos) / dt : Vector3.zero;
+            if (updatePosition) transform.position = next;
+            Vector3 flat = new Vector3(d.x, 0f, d.z);
+            if (updateRotation && flat.sqrMagnitude > 1e-6f) transform.rotation = Quaternion.LookRotation(flat);
+        }
+    }
+
+    public class NavMeshObstacle : Behaviour
+    {
+        public bool carving;
+        public float radius = 0.5f, height = 2f;
+        public Vector3 center, size = Vector3.one;
+    }
+}

@@ -1,0 +1,138 @@
+// Stand-in for UnityEngine's physics, plainly: colliders on objects, Physics.OverlapSphere over the
+// active colliders on the masked layers, Raycast that finds nothing (there is no scene geometry),
+// CharacterController.Move adding the motion, Rigidbody state.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+    public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
+
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger;
+        public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
+        /// <summary>World-space distance from p to the collider's surface (0 inside).</summary>
+        internal virtual float Distance(Vector3 p) { return Math.Max(0f, Vector3.Distance(p, transform.position)); }
+        internal static float MaxScale(Transform t) { Vector3 s = t.lossyScale; return Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); }
+    }
+    public class SphereCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f;
+        internal override float Distance(Vector3 p) { return Math.Max(0f, Vector3.Distance(p, transform.TransformPoint(center)) - radius * MaxScale(transform)); }
+    }
+    public class CapsuleCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f, height = 2f;
+        public int direction = 1;
+        internal override float Distance(Vector3 p)
+        {
+            // Distance to the capsule's core segment, minus the radius.
+            float s = MaxScale(transform), half = Math.Max(0f, height * 0.5f - radius) * s;
+            Vector3 axis = direction == 0 ? transform.right : direction == 2 ? transform.forward : transform.up;
+            Vector3 c = transform.TransformPoint(center);
+            float t = Mathf.Clamp(Vector3.Dot(p - c, axis), -half, half);
+            return Math.Max(0f, Vector3.Distance(p, c + axis * t) - radius * s);
+        }
+    }
+    public class BoxCollider : Collider
+    {
+        public Vector3 center, size = Vector3.one;
+        internal override float Distance(Vector3 p)
+        {
+            Vector3 local = transform.InverseTransformPoint(p) - center, h = size * 0.5f;
+            Vector3 q = new Vector3(Mathf.Clamp(local.x, -h.x, h.x), Mathf.Clamp(local.y, -h.y, h.y), Mathf.Clamp(local.z, -h.z, h.z));
+            return Vector3.Distance(p, transform.TransformPoint(q + center));
+        }
+    }
+
+    public class CharacterController : CapsuleCollider
+    {
+        public float slopeLimit = 45f, stepOffset = 0.3f, skinWidth = 0.08f, minMoveDistance = 0.001f;
+        public Vector3 velocity { get; private set; }
+        public bool isGrounded { get; private set; }
+        public CollisionFlags collisionFlags { get; private set; }
+        /// <summary>Adds the motion to the position (nothing in the scene blocks it).</summary>
+        public CollisionFlags Move(Vector3 motion)
+        {
+            transform.position += motion;
+            velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
+            return collisionFlags = CollisionFlags.None;
+        }
+        public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return isGrounded; }
+    }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity, angularVelocity;
+        public bool isKinematic, useGravity = true, freezeRotation;
+        public float mass = 1f, drag, angularDrag = 0.05f;
+        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
+        public void MovePosition(Vector3 p) { transform.position = p; }
+        public void MoveRotation(Quaternion r) { transform.rotation = r; }
+    }
+
+    public class ControllerColliderHit
+    {
+        public CharacterController controller { get; internal set; }
+        public Collider collider { get; internal set; }
+        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
+        public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
+        public Transform transform { get { return collider == null ? null : collider.transform; } }
+        public Vector3 point { get; internal set; }
+        public Vector3 normal { get; internal set; }
+        public Vector3 moveDirection { get; internal set; }
+        public float moveLength { get; internal set; }
+    }
+
+    public struct Ray
+    {
+        public Vector3 origin, direction;
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
+    }
+    public struct RaycastHit
+    {
+        public Vector3 point, normal;
+        public float distance;
+        public Collider collider;
+        public Transform transform { get { return collider == null ? null : collider.transform; } }
+        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
+    }
+
+    public static class Physics
+    {
+        public const int DefaultRaycastLayers = -5;
+        public const int AllLayers = -1;
+        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+
+        /// <summary>The enabled colliders of active objects on the masked layers that the sphere touches.</summary>
+        public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
+        {
+            List<Collider> hits = new List<Collider>();
+            foreach (GameObject go in Host.LiveObjects())
+            {
+                if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
+                foreach (Collider c in go.GetComponents<Collider>())
+                    if (c.enabled && c.Distance(position) <= radius) hits.Add(c);
+            }
+            return hits.ToArray();
+        }
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask, QueryTriggerInteraction q) { return OverlapSphere(position, radius, layerMask); }
+
+        // No scene geometry: rays hit nothing.
+        public static bool Raycast(Vector3 origin, Vector3 direction) { return false; }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return false; }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
+    }
+}

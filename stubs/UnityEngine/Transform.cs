@@ -1,0 +1,149 @@
+// Stand-in for UnityEngine.Transform and RectTransform: local position/rotation/scale in a parent
+// hierarchy, world values derived with Unity's formulas, LookAt, Rotate, Translate, directions.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum Space { World = 0, Self = 1 }
+
+    public class Transform : Component, IEnumerable
+    {
+        Vector3 _LocalPosition = Vector3.zero;
+        Quaternion _LocalRotation = Quaternion.identity;
+        Vector3 _LocalScale = Vector3.one;
+        Transform _Parent;
+        internal readonly List<Transform> _Children = new List<Transform>();
+
+        public Vector3 localPosition { get { return _LocalPosition; } set { _LocalPosition = value; } }
+        public Quaternion localRotation { get { return _LocalRotation; } set { _LocalRotation = value.normalized; } }
+        public Vector3 localScale { get { return _LocalScale; } set { _LocalScale = value; } }
+        public Vector3 localEulerAngles { get { return _LocalRotation.eulerAngles; } set { _LocalRotation = Quaternion.Euler(value); } }
+
+        public Vector3 position
+        {
+            get { return _Parent == null ? _LocalPosition : _Parent.TransformPoint(_LocalPosition); }
+            set { _LocalPosition = _Parent == null ? value : _Parent.InverseTransformPoint(value); }
+        }
+        public Quaternion rotation
+        {
+            get { return _Parent == null ? _LocalRotation : _Parent.rotation * _LocalRotation; }
+            set { _LocalRotation = (_Parent == null ? value : Quaternion.Inverse(_Parent.rotation) * value).normalized; }
+        }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 lossyScale { get { return _Parent == null ? _LocalScale : Vector3.Scale(_Parent.lossyScale, _LocalScale); } }
+
+        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+        public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
+        public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
+
+        public Transform parent { get { return _Parent; } set { SetParent(value, true); } }
+        public Transform root { get { Transform t = this; while (t._Parent != null) t = t._Parent; return t; } }
+        public int childCount { get { return _Children.Count; } }
+        public Transform GetChild(int index) { return _Children[index]; }
+        public IEnumerator GetEnumerator() { return _Children.ToArray().GetEnumerator(); }
+        public int GetSiblingIndex() { return _Parent == null ? 0 : _Parent._Children.IndexOf(this); }
+        public void SetSiblingIndex(int index)
+        {
+            if (_Parent == null) return;
+            _Parent._Children.Remove(this);
+            _Parent._Children.Insert(Mathf.Clamp(index, 0, _Parent._Children.Count), this);
+        }
+        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
+        public void SetAsFirstSibling() { SetSiblingIndex(0); }
+        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t._Parent) if (t == p) return true; return false; }
+
+        public void SetParent(Transform p) { SetParent(p, true); }
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (p == _Parent) return;
+            bool wasActive = gameObject.activeInHierarchy;
+            Vector3 pos = position, scale = lossyScale;
+            Quaternion rot = rotation;
+            if (_Parent != null) _Parent._Children.Remove(this);
+            _Parent = p;
+            if (p != null) p._Children.Add(this);
+            if (worldPositionStays)
+            {
+                position = pos;
+                rotation = rot;
+                Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+                _LocalScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+            }
+            if (wasActive != gameObject.activeInHierarchy) Host.ActiveChanged(gameObject, !wasActive);
+        }
+        static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
+        public void DetachChildren() { foreach (Transform c in _Children.ToArray()) c.SetParent(null, true); }
+
+        /// <summary>A child by name, or a path of child names separated by '/'.</summary>
+        public Transform Find(string n)
+        {
+            Transform t = this;
+            foreach (string part in n.Split('/'))
+            {
+                Transform found = null;
+                foreach (Transform c in t._Children) if (c.name == part) { found = c; break; }
+                if (found == null) return null;
+                t = found;
+            }
+            return t;
+        }
+        public Transform FindChild(string n) { return Find(n); }
+
+        public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
+        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
+        public Vector3 InverseTransformPoint(Vector3 p)
+        {
+            Vector3 s = lossyScale, v = Quaternion.Inverse(rotation) * (p - position);
+            return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
+        }
+        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+        public Vector3 TransformDirection(float x, float y, float z) { return rotation * new Vector3(x, y, z); }
+        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
+        public Vector3 TransformVector(Vector3 v) { return rotation * Vector3.Scale(lossyScale, v); }
+
+        public void Translate(Vector3 t) { Translate(t, Space.Self); }
+        public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.World ? t : TransformDirection(t); }
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
+        public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
+
+        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
+        public void Rotate(Vector3 eulers, Space relativeTo)
+        {
+            Quaternion q = Quaternion.Euler(eulers);
+            if (relativeTo == Space.Self) localRotation = _LocalRotation * q;
+            else rotation = q * rotation;
+        }
+        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
+        public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
+        public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
+        public void Rotate(Vector3 axis, float angle, Space relativeTo)
+        {
+            if (relativeTo == Space.Self) axis = TransformDirection(axis);
+            rotation = Quaternion.AngleAxis(angle, axis) * rotation;
+        }
+        public void RotateAround(Vector3 point, Vector3 axis, float angle)
+        {
+            Quaternion q = Quaternion.AngleAxis(angle, axis);
+            position = point + q * (position - point);
+            rotation = q * rotation;
+        }
+
+        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
+        public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
+        public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            Vector3 d = worldPosition - position;
+            if (d.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(d, worldUp);
+        }
+    }
+
+    public sealed class RectTransform : Transform
+    {
+        public Vector2 anchoredPosition, sizeDelta, pivot = new Vector2(0.5f, 0.5f), anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f);
+        public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
+        public void SetSizeWithCurrentAnchors(RectTransform.Axis axis, float size) { if (axis == Axis.Horizontal) sizeDelta.x = size; else sizeDelta.y = size; }
+        public enum Axis { Horizontal = 0, Vertical = 1 }
+    }
+}
