@@ -18,7 +18,7 @@ namespace Game.Tests
         public AdsTests()
         {
             Host.Reset();
-            Host.PersistentDataPath = dir;
+            Host.PersistentDataPath = Directory.CreateDirectory(dir).FullName;
             AppConst.isAdvertising = false;
             Entry.LoginTime = 0;
             ATSDKAPI.setLogDebug(true);

@@ -38,9 +38,13 @@ namespace Game.Tests
 
         static Context NewContext() { return new Context(10, null, null, null); }
 
+        static int _Ids;
+
+        // Entities come out of the context unnamed; observers key them by the Id their maker gives.
         static IEntity Make(Context ctx, params Type[] coms)
         {
             IEntity e = ctx.CreateEntity();
+            e.Id = "e" + (++_Ids);
             foreach (Type t in coms) Assert.NotNull(e.AddComponent(t));
             return e;
         }
@@ -134,7 +138,7 @@ namespace Game.Tests
 
             e.AddComponent(typeof(DestroyComponent));
             Assert.Equal(new[] { "+" + N<CampComponent>(), "-" + N<DestroyComponent>() }, events);
-            Assert.Equal(0, g.Count);
+            Assert.Empty(g.GetEntities());
             Assert.Null(g.GetFirstEntity());
             Assert.Equal(1, e.RefCount);
 
@@ -219,7 +223,7 @@ namespace Game.Tests
             e.Destory();
             Assert.Equal(new[] { "will:False", "destroyed" }, order);
             Assert.Equal(0, ctx.Count);
-            Assert.Equal(0, g.Count);
+            Assert.Empty(g.GetEntities());
             Assert.Equal(0, removedEvents);   // leaves silently
             Assert.Equal(0, e.RefCount);
             Assert.Same(e, ctx.CreateEntity());
@@ -230,7 +234,7 @@ namespace Game.Tests
             var owner = new object();
             held.Retain(owner);
             held.Destory();
-            Assert.Equal(0, g.Count);
+            Assert.Empty(g.GetEntities());
             IEntity other = ctx.CreateEntity();
             Assert.NotSame(held, other);
             held.Release(owner);
@@ -347,15 +351,15 @@ namespace Game.Tests
 
         class Step : Procedure
         {
-            public readonly List<string> Log;
+            public readonly List<string> Trail;
             public Type Next;
-            public Step(List<string> log) { Log = log; }
+            public Step(List<string> log) { Trail = log; }
             string Me { get { return GetType().Name; } }
-            public override void OnInit(IFSM fsm) { base.OnInit(fsm); Log.Add(Me + ".init"); }
-            public override void OnEnter() { Log.Add(Me + ".enter"); }
-            public override void OnExit() { Log.Add(Me + ".exit"); }
-            public override void OnUpdate(float d, float r) { Log.Add(Me + ".update"); if (Next != null) SwitchState(Next); }
-            public override void OnDestroy() { Log.Add(Me + ".destroy"); }
+            public override void OnInit(IFSM fsm) { base.OnInit(fsm); Trail.Add(Me + ".init"); }
+            public override void OnEnter() { Trail.Add(Me + ".enter"); }
+            public override void OnExit() { Trail.Add(Me + ".exit"); }
+            public override void OnUpdate(float d, float r) { Trail.Add(Me + ".update"); if (Next != null) SwitchState(Next); }
+            public override void OnDestroy() { Trail.Add(Me + ".destroy"); }
         }
         class Idle : Step { public Idle(List<string> log) : base(log) { } }
         class Run : Step { public Run(List<string> log) : base(log) { } }

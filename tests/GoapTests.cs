@@ -209,7 +209,7 @@ namespace Game.Tests
 
             direct.Cost = 2f;
             direct.Weight = 1f;
-            Assert.Equal(new[] { direct }, Plan(s, "", "G", direct, first, second));
+            Assert.Equal(new[] { direct }, Plan(s, "", "G", first, second, direct));
         }
 
         [Fact]

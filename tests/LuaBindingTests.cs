@@ -39,10 +39,13 @@ namespace Game.Tests
 
                 -- the same Lua function gives the same delegate, so '-' takes it off again
                 group:OnEntityAdded('-', onAdded)
-                ctx:CreateEntity(nil):AddComponent(typeof(CS.Scripts.TerrainComponent))
+                local e2 = ctx:CreateEntity(nil)
+                e2:AddComponent(typeof(CS.Scripts.TerrainComponent))
 
                 -- an operation other than '+'/'-' is refused by the wrap itself
                 local ok, err = pcall(group.OnEntityAdded, group, '*', onAdded)
+                e:Destory()
+                e2:Destory()
                 return before, seen, #added, added[1] == e, ok, err
             ", "group");
 

@@ -64,7 +64,7 @@ namespace Game.Tests
             Host.Frames(30);
             Assert.Same(move, done);
             Assert.Null(failed);
-            Assert.Equal(target, go.transform.position);
+            Assert.InRange(Vector3.Distance(target, go.transform.position), 0f, 0.1f); // StopDistance
             Assert.Equal(EM_GOTO_STATE.Success, go.GetComponent<AiStateGoto>().State);
             Assert.Equal("Waik_1", go.GetComponent<Animator>().currentState);
         }

@@ -1,6 +1,7 @@
 using GameMain.ECS;
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 using XLua;
 
 namespace Scripts {
@@ -43,9 +44,20 @@ namespace Scripts {
         }
     }
 
-    public class AnimatorComponent : EntityComponent {
+    public class AnimatorComponent : EntityComponent, IAnimatorComponent {
+        public GameObject GunObject { get; set; }
+        public bool IsDead { get; set; }
+        public Vector3 ForceDirection { get; set; }
+
         public override void Awake() {
             base.Awake();
+        }
+
+        /// <summary>
+        ///     Plays on the Animator beside it.
+        /// </summary>
+        public void CrossFade(string name) {
+            GetComponent<Animator>().CrossFade(name, 0f);
         }
 
         /// <summary>

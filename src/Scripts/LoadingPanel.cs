@@ -26,6 +26,7 @@ namespace Scripts {
             //加载Loading界面、UI包
             View = FairyGUI.UIPackage.CreateObject("Loading", "loadingView").asCom;
             ProgressBar = View.GetChild("progress").asProgress;
+            LoadingTitle = View.GetChild("title") as GRichTextField;
             base.InitPanel();
             SDKAssist.umEvent("Loading2","null");
         }
