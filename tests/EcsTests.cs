@@ -288,7 +288,8 @@ namespace Game.Tests
         [Fact]
         public void StorageVariable_RoundTripsThroughPlayerPrefsUnderModuleId_AndGoesWithRemove()
         {
-            Host.PersistentDataPath = Path.Combine(Path.GetTempPath(), "ecs-tests-" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "ecs-tests-" + Guid.NewGuid().ToString("N"));
+            Host.PersistentDataPath = dir;
             Host.Reset();
             Assist assist = new GameObject("main").AddComponent<Assist>();
             StorageAdapter.WriteObjectHandler += assist.WritePrefsData;
@@ -316,6 +317,9 @@ namespace Game.Tests
                 StorageAdapter.WriteObjectHandler -= assist.WritePrefsData;
                 StorageAdapter.ReadObjectHandler -= assist.GetPrefsData;
                 StorageAdapter.DeleteObjectHandler -= assist.DeletePrefsData;
+                Host.Reset();
+                Host.PersistentDataPath = null;
+                Directory.Delete(dir, true);
             }
         }
 

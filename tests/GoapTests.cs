@@ -158,7 +158,7 @@ namespace Game.Tests
             // Out of ammo, the plan is reload, then fire.
             soldier.GetWorldState()[AICond.IsHasAmmo] = false;
             before = played.Count;
-            RunUntil(() => played.Skip(before).Contains("Fire") && played.Skip(before).Contains("Filling"));
+            RunUntil(() => played.Skip(before).SkipWhile(p => p == "Fire").Count() >= 2);
             Assert.Equal(new[] { "Filling", "Fire" }, played.Skip(before).SkipWhile(p => p == "Fire").Take(2));
             Assert.True(soldier.GetWorldState()[AICond.IsReloading]);
             soldier.Call(E_EVT.OnReloadFinished);

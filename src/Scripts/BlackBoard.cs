@@ -31,7 +31,8 @@ namespace Scripts
 
         void Start()
         {
-            // Sensors are gathered once at start; sensor components added later are never updated.
+            // Sensors are gathered and initialised once at start; sensor components added later are
+            // never updated.
             _Sensors = GetComponents<IFPSSensor>();
             foreach (IFPSSensor sensor in _Sensors)
             {

@@ -22,16 +22,14 @@ namespace Scripts
             base.Awake();
             //储存玩家是为了让敌人找到玩家
             Entry.Inst.AP(G_P.PlayerGameObject, gameObject);
-            // Idle is re-evaluated every frame: the checks may swap it for Run, then the idle
-            // state pops itself so only one state stays on the stack.
+            // Idle stays on the stack and is re-evaluated every frame; the checks may swap it for
+            // Run (popping Idle first), so only one state stays on the stack.
             _StateIdle = (fsm, go) =>
             {
                 ScriptLog.Inst.Log("StateIdle");
                 _CheckIsAlive(fsm);
                 _CheckIsRuning(fsm);
                 _CheckIsFire(fsm);
-                //当前态需要弹出来 让主堆栈只有一个堆
-                fsm.PopState();
             };
 
             _StateFire = (fsm, go) =>

@@ -32,6 +32,7 @@ namespace Scripts {
             }
 
             List<IAiTransitions> transitions = CurrentState.ListTransition;
+            transitions.Sort((a, b) => ((IComparable<IAiTransitions>)a).CompareTo(b));
             foreach (IAiTransitions transition in transitions) {
                 Type next = transition.CheckTransition(CurrentState);
                 if (next != null) {

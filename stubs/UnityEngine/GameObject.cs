@@ -17,11 +17,12 @@ namespace UnityEngine
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
-            _Transform = new Transform();
+            // A RectTransform among the components takes the place of the Transform, as in Unity.
+            _Transform = Array.IndexOf(components, typeof(RectTransform)) >= 0 ? new RectTransform() : new Transform();
             _Transform._Go = this;
             _Components.Add(_Transform);
             Host.Register(this);
-            foreach (Type t in components) AddComponent(t);
+            foreach (Type t in components) if (t != typeof(RectTransform)) AddComponent(t);
         }
 
         public Transform transform { get { return _Transform; } }

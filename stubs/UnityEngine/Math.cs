@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's maths: Vector2, Vector2Int, Vector3, Vector4, Quaternion, Color, Color32, Rect,
+// Stand-in for UnityEngine's maths: Vector2, Vector2Int, Vector3, Quaternion, Color, Color32, Rect,
 // Mathf and Random, with Unity's formulas (left-handed, degrees, Euler order Z, X, Y).
 using System;
 
