@@ -335,6 +335,8 @@ namespace Game.Tests
             ctx.AttachMethod("sum", args => { calls++; return -1; });
             Assert.Equal(-1, ctx.Call("sum", 2, 3));           // the chain answers with the last
             Assert.Equal(1, calls);
+            ctx.AttachMethod("fresh", args => ++calls);       // a new id runs its handler once
+            Assert.Equal(2, ctx.Call("fresh"));
 
             ctx.UndeclareMehtod("sum", null);
             Assert.False(ctx.IsHasMethod("sum"));

@@ -88,10 +88,8 @@ namespace GameMain.ECS
             }
             else
             {
-                // The handler is passed to the constructor and also added with +=.
                 method = new Method(this, mId, m);
                 _DictMethod.Add(mId, method);
-                method.Handler += m;
             }
 
             return method;
