@@ -75,14 +75,21 @@ namespace Game.Tests
             Boot();
             Entry.Inst.IsOpenDebugView = true;
             Debug.LogWarning("<b>hp</b> low");
-            Host.Frames(2);
+            Host.Frame();
+            using (var reader = new StreamReader(new FileStream(MyConsole._OutLogPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                Assert.Contains("hp</b> low", reader.ReadToEnd());
+            // The window pages the logs as they arrive, across several page boundaries.
+            for (int i = 0; i < 45; i++)
+            {
+                Entry.Console.IsOpenStackTrace = i < 25;
+                Debug.Log("line " + i);
+                Host.Frame();
+            }
             Assert.Empty(_Exceptions);
 
             string html = Entry.Console.GetHtmlForLog();
             Assert.Contains("hp low", html);
             Assert.DoesNotContain("<b>", html);
-            using (var reader = new StreamReader(new FileStream(MyConsole._OutLogPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-                Assert.Contains("hp</b> low", reader.ReadToEnd());
         }
 
         [Fact]
@@ -105,6 +112,21 @@ namespace Game.Tests
             Assert.False(panel.View.visible);
             panel.ShowPanel();
             Assert.True(panel.View.visible);
+        }
+
+        [Fact]
+        public void ExitGameView_IsBuiltOnceTheCoverPackageIsAdded()
+        {
+            Boot();
+            Assert.Null(UIPackage.CreateObject("Cover", "ExitGameView"));
+            AssetBundleCreateRequest req = AssetBundle.LoadFromFileAsync(Assist.InPkgPath + "cover.unity3d");
+            Host.Frame();
+            UIPackage.AddPackage(req.assetBundle);
+            Type view = typeof(Entry).Assembly.GetType("Assets.Scripts.Panels.ExitPanel.ExitGameView");
+            var panel = (PanelComponent)GameContext.Instance.CreateEntity(new GameObject("exit")).AddComponent(view);
+            Assert.Contains(panel.View, GRoot.inst._children);
+            panel.ClosePanel();
+            Assert.False(panel.View.visible);
         }
 
         [Fact]
