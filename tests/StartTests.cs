@@ -198,6 +198,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LuaMain_FirstSearchPathWins_AndAMissingMainRunsNothing()
+        {
+            Boot();
+            string dir = Path.Combine(_Sandbox, "lua");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "Main.lua"), "Loaded = true");
+            LuaHelper.AddSearchPath(dir + "/?", true);
+            const string reset = "package.loaded.Main = nil Main = nil";
+            try
+            {
+                LuaMgr.LuaEnv.DoString(reset, "reset");
+                Entry.ExitCall = null;
+                Entry.LuaMgr.LuaMain(LuaMgr.LuaEnv.Global);
+                Assert.True(LuaMgr.LuaEnv.Global.GetInPath<bool>("Loaded"));
+                Assert.Null(Entry.ExitCall);
+            }
+            finally
+            {
+                LuaHelper.RemoveSearchPath(dir + "/?");
+                LuaMgr.LuaEnv.DoString(reset, "reset");
+            }
+        }
+
+        [Fact]
         public void LuaComponent_RunsScriptAwakeUpdateAndDestroy()
         {
             LuaMgr.LuaEnv.DoString(@"Enemy = { n = 0 }
