@@ -41,20 +41,6 @@ namespace DG.Tweening
         }
 
         // Kills every tween whose target is the given object; returns how many.
-        public static int Kill(object targetOrId)
-        {
-            int n = 0;
-            foreach (Tween t in tweens)
-            {
-                if (!t.killed && Equals(t.target, targetOrId))
-                {
-                    t.killed = true;
-                    n++;
-                }
-            }
-            tweens.RemoveAll(t => t.killed);
-            return n;
-        }
 
         static T Play<T>(T t) where T : Tween
         {

@@ -11,11 +11,9 @@ namespace UnityEngine.AI
         public bool hit;
     }
 
-    public enum NavMeshPathStatus { PathComplete = 0, PathPartial = 1, PathInvalid = 2 }
 
     public static class NavMesh
     {
-        public const int AllAreas = -1;
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
             hit = new NavMeshHit { position = sourcePosition, normal = Vector3.up, distance = 0f, mask = areaMask, hit = true };
@@ -27,16 +25,12 @@ namespace UnityEngine.AI
     {
         Vector3 _Destination;
         bool _HasPath;
-        public float speed = 3.5f, angularSpeed = 120f, acceleration = 8f, stoppingDistance, radius = 0.5f, height = 2f, baseOffset;
-        public bool updatePosition = true, updateRotation = true, autoBraking = true, isStopped;
+        public float speed = 3.5f, stoppingDistance, radius = 0.5f, height = 2f;
+        public bool updatePosition = true, updateRotation = true, isStopped;
         public Vector3 velocity { get; set; }
         public bool pathPending { get { return false; } }
         public bool hasPath { get { return _HasPath; } }
-        public bool isOnNavMesh { get { return isActiveAndEnabled; } }
-        public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }
         public Vector3 destination { get { return _Destination; } set { SetDestination(value); } }
-        public Vector3 nextPosition { get { return transform.position; } set { transform.position = value; } }
-        public Vector3 steeringTarget { get { return _Destination; } }
         public float remainingDistance { get { return _HasPath ? Vector3.Distance(transform.position, _Destination) : 0f; } }
 
         public bool SetDestination(Vector3 target)
@@ -51,10 +45,8 @@ namespace UnityEngine.AI
             return true;
         }
         public void ResetPath() { _HasPath = false; velocity = Vector3.zero; }
-        public bool Warp(Vector3 newPosition) { transform.position = newPosition; ResetPath(); return true; }
         public void Move(Vector3 offset) { transform.position += offset; }
         public void Stop() { isStopped = true; }
-        public void Resume() { isStopped = false; }
 
         /// <summary>One frame of movement (called by Host after the coroutines).</summary>
         internal void Step(float dt)
@@ -75,7 +67,6 @@ namespace UnityEngine.AI
 
     public class NavMeshObstacle : Behaviour
     {
-        public bool carving;
         public float radius = 0.5f, height = 2f;
         public Vector3 center, size = Vector3.one;
     }

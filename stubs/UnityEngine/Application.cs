@@ -15,7 +15,6 @@ namespace UnityEngine
         OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
         LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
     }
-    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
 
     public static class Application
     {
@@ -24,22 +23,14 @@ namespace UnityEngine
         public static event LogCallback logMessageReceivedThreaded;
 
         public static RuntimePlatform platform { get { return Host.Platform; } }
-        public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static string dataPath { get { return Host.DataPath; } }
         public static string persistentDataPath { get { return Host.PersistentDataPath; } }
         public static string streamingAssetsPath { get { return Host.DataPath + "/StreamingAssets"; } }
-        public static string temporaryCachePath { get { return Path.GetTempPath(); } }
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
-        public static string version { get { return "1.0"; } }
-        public static string identifier { get { return "com.game.fps"; } }
-        public static string productName { get { return "Game"; } }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
         public static void Quit() { Host.QuitRequested = true; }
         public static void Quit(int exitCode) { Quit(); }
-        public static void OpenURL(string url) { }
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
@@ -50,37 +41,26 @@ namespace UnityEngine
 
     public static class SleepTimeout
     {
-        public const int NeverSleep = -1;
         public const int SystemSetting = -2;
     }
-    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
 
     /// <summary>A portrait phone by default.</summary>
     public static class Screen
     {
         public static int width { get; set; } = 1080;
         public static int height { get; set; } = 1920;
-        public static float dpi { get { return 480f; } }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static bool fullScreen { get; set; } = true;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
 
     public static class Time
     {
-        static readonly DateTime _Start = DateTime.UtcNow;
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; } = 1f / 60f;
         public static float unscaledTime { get; internal set; }
-        public static float unscaledDeltaTime { get { return Host.FrameTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float fixedTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
-        public static float timeSinceLevelLoad { get { return time; } }
-        public static float realtimeSinceStartup { get { return (float)(DateTime.UtcNow - _Start).TotalSeconds; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         internal static void EndFrame(float frame)
         {
             time += frame * timeScale;
@@ -100,7 +80,6 @@ namespace UnityEngine
     {
         static readonly object _Lock = new object();
         static bool _Raising;
-        public static bool isDebugBuild { get { return true; } }
 
         static void Write(LogType type, object message, string stackTrace)
         {
@@ -121,10 +100,8 @@ namespace UnityEngine
         public static void LogFormat(Object context, string format, params object[] args) { Write(LogType.Log, string.Format(format, args), null); }
         public static void LogWarning(object message) { Write(LogType.Warning, message, null); }
         public static void LogWarning(object message, Object context) { Write(LogType.Warning, message, null); }
-        public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args), null); }
         public static void LogError(object message) { Write(LogType.Error, message, null); }
         public static void LogError(object message, Object context) { Write(LogType.Error, message, null); }
-        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args), null); }
         public static void LogAssertion(object message) { Write(LogType.Assert, message, null); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? ""); }
         public static void LogException(Exception exception, Object context) { LogException(exception); }
@@ -136,7 +113,6 @@ namespace UnityEngine
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void Break() { }
     }
 
     /// <summary>Int, float and string preferences, written through to PlayerPrefs.txt in the persistent
@@ -183,7 +159,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save()
         {
             StringBuilder sb = new StringBuilder();

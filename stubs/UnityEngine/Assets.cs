@@ -26,7 +26,6 @@ namespace UnityEngine
         public float length { get; internal set; }
         public int frequency { get; internal set; } = 44100;
         public int channels { get; internal set; } = 1;
-        public int samples { get { return (int)(length * frequency); } }
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
             return new AudioClip { name = name, channels = channels, frequency = frequency, length = (float)lengthSamples / frequency };
@@ -107,8 +106,6 @@ namespace UnityEngine
         }
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest { _Asset = LoadAsset<T>(name) }; }
         public void Unload(bool unloadAllLoadedObjects) { _Entries.Clear(); _Loaded.Remove(this); _Destroyed = true; }
-        public static IEnumerable<AssetBundle> GetAllLoadedAssetBundles() { return _Loaded.ToArray(); }
-        public static void UnloadAllAssetBundles(bool unloadAllObjects) { foreach (AssetBundle b in _Loaded.ToArray()) b.Unload(unloadAllObjects); }
     }
 
     public class AssetBundleCreateRequest : AsyncOperation
@@ -125,7 +122,6 @@ namespace UnityEngine
     public static class Resources
     {
         public static void UnloadAsset(Object assetToUnload) { }
-        public static AsyncOperation UnloadUnusedAssets() { return new ResourceRequest(); }
         public static T Load<T>(string path) where T : Object { return null; }
         public static Object Load(string path) { return null; }
     }
@@ -154,7 +150,6 @@ namespace UnityEngine
         public AssetBundle assetBundle { get { return _Bytes == null ? null : AssetBundle.LoadFromMemory(_Bytes); } }
         public override bool keepWaiting { get { return !isDone; } }
         public void Dispose() { }
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
     }
 
     public class Shader : Object
@@ -173,7 +168,7 @@ namespace UnityEngine
         public bool SetPass(int pass) { return true; }
         public void SetFloat(string name, float value) { }
     }
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
+    public enum FontStyle { Normal = 0 }
     public class Font : Object
     {
         public Font() { }

@@ -22,11 +22,8 @@ namespace UnityEngine
     }
     public class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
     public class TooltipAttribute : PropertyAttribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
-    public class TextAreaAttribute : PropertyAttribute { }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute { public RequireComponent(Type requiredComponent) { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 }
 
@@ -37,7 +34,6 @@ namespace UnityEngine.Assertions
     {
         public static void IsTrue(bool condition) { IsTrue(condition, ""); }
         public static void IsTrue(bool condition, string message) { if (!condition) Fail("Value was False", message); }
-        public static void IsFalse(bool condition) { if (condition) Fail("Value was True", ""); }
         public static void IsNull(object value) { if (value != null) Fail("Value was not Null", ""); }
         public static void IsNotNull(object value) { IsNotNull(value, ""); }
         public static void IsNotNull(object value, string message) { if (value == null) Fail("Value was Null", message); }
@@ -74,11 +70,10 @@ namespace UnityEngine.UI
     /// <summary>Layout override of a UI element (no layout runs here).</summary>
     public class LayoutElement : Behaviour
     {
-        public float minWidth = -1f, minHeight = -1f, preferredWidth = -1f, preferredHeight = -1f;
     }
 }
 
 namespace UnityEngine.Rendering
 {
-    public enum ShadowCastingMode { Off = 0, On = 1, TwoSided = 2, ShadowsOnly = 3 }
+    public enum ShadowCastingMode { Off = 0 }
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public class YieldInstruction { }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction
     {
         internal readonly float _Seconds;
@@ -59,7 +58,6 @@ namespace UnityEngine
         public bool isDone { get; private set; }
         public float progress { get { return isDone ? 1f : 0f; } }
         public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
         public event Action<AsyncOperation> completed
         {
             add { if (isDone) value(this); else _Completed += value; }
@@ -76,8 +74,4 @@ namespace UnityEngine
         }
     }
 
-    public class ResourceRequest : AsyncOperation
-    {
-        public Object asset { get { return null; } }
-    }
 }

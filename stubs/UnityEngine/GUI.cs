@@ -4,16 +4,14 @@ using System;
 
 namespace UnityEngine
 {
-    public enum TextAnchor { UpperLeft = 0, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-    public enum EventType { MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, ScrollWheel = 6, Repaint = 7, Layout = 8 }
+    public enum TextAnchor { MiddleLeft, MiddleCenter, LowerRight }
+    public enum EventType { KeyDown = 4, Repaint = 7 }
 
     public class Event
     {
         public static Event current { get; } = new Event();
         public EventType type = EventType.Repaint;
-        public KeyCode keyCode;
         public Vector2 mousePosition;
-        public void Use() { }
     }
 
     public class GUIContent
@@ -39,7 +37,7 @@ namespace UnityEngine
         public Font font;
         public int fontSize;
         public float fixedWidth, fixedHeight;
-        public bool wordWrap, richText = true, stretchWidth, stretchHeight;
+        public bool wordWrap, richText = true;
         public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
         public GUIStyle() { }
         public GUIStyle(GUIStyle other)
@@ -50,7 +48,6 @@ namespace UnityEngine
         }
         public static GUIStyle none { get { return new GUIStyle(); } }
         public Vector2 CalcSize(GUIContent content) { return new Vector2((content.text ?? "").Length * Math.Max(fontSize, 12) * 0.6f, Math.Max(fontSize, 12) * 1.2f); }
-        public float CalcHeight(GUIContent content, float width) { return Math.Max(fontSize, 12) * 1.2f; }
     }
 
     public class GUISkin : Object
@@ -71,8 +68,8 @@ namespace UnityEngine
     {
         public delegate void WindowFunction(int id);
         public static GUISkin skin { get; set; } = new GUISkin();
-        public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
-        public static bool enabled = true, changed;
+        public static Color color = Color.white, backgroundColor = Color.white;
+        public static bool enabled = true;
         public static int depth;
         public static void DragWindow() { }
     }
@@ -103,15 +100,12 @@ namespace UnityEngine
 
     public static class GL
     {
-        public const int LINES = 1, TRIANGLES = 4, QUADS = 7, LINE_STRIP = 2;
+        public const int LINES = 1;
         public static bool wireframe;
-        public static void PushMatrix() { }
-        public static void PopMatrix() { }
         public static void LoadOrtho() { }
         public static void Begin(int mode) { }
         public static void End() { }
         public static void Color(Color c) { }
         public static void Vertex3(float x, float y, float z) { }
-        public static void Vertex(Vector3 v) { }
     }
 }

@@ -44,21 +44,11 @@ namespace UnityEngine
         public static bool GetKeyDown(string name) { return KeyDown(name); }
         public static bool GetKey(KeyCode key) { return KeyDown(key.ToString()); }
         public static bool GetKey(string name) { return KeyDown(name); }
-        public static bool GetKeyUp(KeyCode key) { return false; }
         public static bool GetButtonDown(string buttonName)
         {
             return _Down.Contains(buttonName) || (_Buttons.TryGetValue(buttonName, out string k) && _Down.Contains(k));
         }
-        public static bool GetButton(string buttonName) { return GetButtonDown(buttonName); }
-        public static bool GetButtonUp(string buttonName) { return false; }
         public static float GetAxis(string axisName) { return _Axes.TryGetValue(axisName, out float v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { float v = GetAxis(axisName); return v > 0 ? 1f : v < 0 ? -1f : 0f; }
-        public static bool GetMouseButtonDown(int button) { return KeyDown("Mouse" + button); }
-        public static bool GetMouseButton(int button) { return KeyDown("Mouse" + button); }
-        public static bool GetMouseButtonUp(int button) { return false; }
-        public static bool anyKeyDown { get { return _Down.Count > 0; } }
-        public static bool anyKey { get { return _Down.Count > 0; } }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
-        public static int touchCount { get { return 0; } }
     }
 }

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
 
     public class Object
     {
@@ -15,10 +14,8 @@ namespace UnityEngine
         readonly int _Id = --_NextId;
         string _Name = "";
         internal bool _Destroyed;
-        public HideFlags hideFlags;
 
         public virtual string name { get { return _Name; } set { _Name = value; } }
-        public int GetInstanceID() { return _Id; }
 
         static bool IsNull(Object o) { return o is null || o._Destroyed; }
         public static bool operator ==(Object a, Object b)
@@ -34,8 +31,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Host.ScheduleDestroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { Host.ScheduleDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
-        public static void DontDestroyOnLoad(Object target) { }
 
         public static Object Instantiate(Object original) { return Host.Clone(original, null, false, null, null); }
         public static Object Instantiate(Object original, Transform parent) { return Host.Clone(original, parent, false, null, null); }
@@ -102,9 +97,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout = true;
 
-        public static void print(object message) { Debug.Log(message); }
 
         public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
@@ -123,6 +116,5 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) { Host.StopCoroutines(this, c => c == routine); }
         public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(this, c => c._Stack.Count > 0 && c._Root == routine); }
         public void StopCoroutine(string methodName) { Host.StopCoroutines(this, c => c._Method == methodName); }
-        public void StopAllCoroutines() { Host.StopCoroutines(this, c => true); }
     }
 }

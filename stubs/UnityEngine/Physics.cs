@@ -7,22 +7,15 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-    public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
+    public enum QueryTriggerInteraction { Ignore = 1 }
 
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
         public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
         /// <summary>World-space distance from p to the collider's surface (0 inside).</summary>
         internal virtual float Distance(Vector3 p) { return Math.Max(0f, Vector3.Distance(p, transform.position)); }
         internal static float MaxScale(Transform t) { Vector3 s = t.lossyScale; return Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); }
-    }
-    public class SphereCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f;
-        internal override float Distance(Vector3 p) { return Math.Max(0f, Vector3.Distance(p, transform.TransformPoint(center)) - radius * MaxScale(transform)); }
     }
     public class CapsuleCollider : Collider
     {
@@ -39,22 +32,11 @@ namespace UnityEngine
             return Math.Max(0f, Vector3.Distance(p, c + axis * t) - radius * s);
         }
     }
-    public class BoxCollider : Collider
-    {
-        public Vector3 center, size = Vector3.one;
-        internal override float Distance(Vector3 p)
-        {
-            Vector3 local = transform.InverseTransformPoint(p) - center, h = size * 0.5f;
-            Vector3 q = new Vector3(Mathf.Clamp(local.x, -h.x, h.x), Mathf.Clamp(local.y, -h.y, h.y), Mathf.Clamp(local.z, -h.z, h.z));
-            return Vector3.Distance(p, transform.TransformPoint(q + center));
-        }
-    }
 
     public class CharacterController : CapsuleCollider
     {
         public float slopeLimit = 45f, stepOffset = 0.3f, skinWidth = 0.08f, minMoveDistance = 0.001f;
         public Vector3 velocity { get; private set; }
-        public bool isGrounded { get; private set; }
         public CollisionFlags collisionFlags { get; private set; }
         /// <summary>Adds the motion to the position (nothing in the scene blocks it).</summary>
         public CollisionFlags Move(Vector3 motion)
@@ -63,18 +45,14 @@ namespace UnityEngine
             velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
             return collisionFlags = CollisionFlags.None;
         }
-        public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return isGrounded; }
     }
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity, angularVelocity;
-        public bool isKinematic, useGravity = true, freezeRotation;
-        public float mass = 1f, drag, angularDrag = 0.05f;
+        public Vector3 velocity;
+        public bool isKinematic, freezeRotation;
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-        public void MovePosition(Vector3 p) { transform.position = p; }
-        public void MoveRotation(Quaternion r) { transform.rotation = r; }
     }
 
     public class ControllerColliderHit
@@ -87,14 +65,12 @@ namespace UnityEngine
         public Vector3 point { get; internal set; }
         public Vector3 normal { get; internal set; }
         public Vector3 moveDirection { get; internal set; }
-        public float moveLength { get; internal set; }
     }
 
     public struct Ray
     {
         public Vector3 origin, direction;
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
     }
     public struct RaycastHit
     {
@@ -107,7 +83,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = -5;
         public const int AllLayers = -1;
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 

@@ -42,16 +42,6 @@ namespace UnityEngine
         public int childCount { get { return _Children.Count; } }
         public Transform GetChild(int index) { return _Children[index]; }
         public IEnumerator GetEnumerator() { return _Children.ToArray().GetEnumerator(); }
-        public int GetSiblingIndex() { return _Parent == null ? 0 : _Parent._Children.IndexOf(this); }
-        public void SetSiblingIndex(int index)
-        {
-            if (_Parent == null) return;
-            _Parent._Children.Remove(this);
-            _Parent._Children.Insert(Mathf.Clamp(index, 0, _Parent._Children.Count), this);
-        }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t._Parent) if (t == p) return true; return false; }
 
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
@@ -73,7 +63,6 @@ namespace UnityEngine
             if (wasActive != gameObject.activeInHierarchy) Host.ActiveChanged(gameObject, !wasActive);
         }
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
-        public void DetachChildren() { foreach (Transform c in _Children.ToArray()) c.SetParent(null, true); }
 
         /// <summary>A child by name, or a path of child names separated by '/'.</summary>
         public Transform Find(string n)
@@ -88,7 +77,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string n) { return Find(n); }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
@@ -99,8 +87,6 @@ namespace UnityEngine
         }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
         public Vector3 TransformDirection(float x, float y, float z) { return rotation * new Vector3(x, y, z); }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-        public Vector3 TransformVector(Vector3 v) { return rotation * Vector3.Scale(lossyScale, v); }
 
         public void Translate(Vector3 t) { Translate(t, Space.Self); }
         public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.World ? t : TransformDirection(t); }
@@ -122,12 +108,6 @@ namespace UnityEngine
             if (relativeTo == Space.Self) axis = TransformDirection(axis);
             rotation = Quaternion.AngleAxis(angle, axis) * rotation;
         }
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
 
         public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
         public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
@@ -141,9 +121,7 @@ namespace UnityEngine
 
     public sealed class RectTransform : Transform
     {
-        public Vector2 anchoredPosition, sizeDelta, pivot = new Vector2(0.5f, 0.5f), anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f);
+        public Vector2 sizeDelta, pivot = new Vector2(0.5f, 0.5f);
         public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
-        public void SetSizeWithCurrentAnchors(RectTransform.Axis axis, float size) { if (axis == Axis.Horizontal) sizeDelta.x = size; else sizeDelta.y = size; }
-        public enum Axis { Horizontal = 0, Vertical = 1 }
     }
 }
