@@ -268,8 +268,12 @@ namespace Game.Tests
             Assert.Equal(1f, again.runningCost);
             FPSNodeManager.Release();
 
-            // The reused state still holds G=true, yet a plan built on it does not see it.
+            // The reused state still holds G=true, yet a plan built on it does not see it; the
+            // failed plan gives its pooled node back.
             Assert.Null(Plan(s, "", "G", a));
+            FPSNode first = FPSNodeManager.GetFreeNode(null, 0f, 0f, null, null);
+            Assert.Contains(node, new[] { first, FPSNodeManager.GetFreeNode(null, 0f, 0f, null, null) });
+            FPSNodeManager.Release();
             Assert.Equal(new[] { a }, Plan(s, "", "X", a));
             Assert.Equal(new[] { a }, Plan(s, "", "X", a));
         }

@@ -110,9 +110,6 @@ namespace Scripts
                     fsm.PushState(_PerformActionState);
                     return;
                 }
-
-                // MakePlan returns null without releasing what it took from the pools.
-                FPSNodeManager.Release();
             }
         }
 

@@ -34,6 +34,7 @@ namespace Scripts
             bool success = _BuildGraph(start, leaves, usableActions, goal);
             if (!success) {
                 // oh no,we didn't get a plan
+                FPSNodeManager.Release();
                 return null;
             }
 
