@@ -38,13 +38,9 @@ namespace Game.Tests
 
         static Context NewContext() { return new Context(10, null, null, null); }
 
-        static int _Ids;
-
-        // Entities come out of the context unnamed; observers key them by the Id their maker gives.
         static IEntity Make(Context ctx, params Type[] coms)
         {
             IEntity e = ctx.CreateEntity();
-            e.Id = "e" + (++_Ids);
             foreach (Type t in coms) Assert.NotNull(e.AddComponent(t));
             return e;
         }
@@ -142,6 +138,23 @@ namespace Game.Tests
             Assert.Null(g.GetFirstEntity());
             Assert.Equal(1, e.RefCount);
 
+            // Removing a component re-checks at once: the NoneOf component going brings it back,
+            // the AllOf one going takes it out, each with its event and the removed instance.
+            IGroup any = ctx.GetGroup(Matcher.AllOf().AnyOf(N<TerrainComponent>(), N<HudComponent>()));
+            e.AddComponent(typeof(TerrainComponent));
+            Assert.Equal(new[] { e }, any.GetEntities());
+            e.RemoveComponent(N<TerrainComponent>());
+            Assert.Empty(any.GetEntities());
+            e.RemoveComponent(N<DestroyComponent>());
+            Assert.Same(e, g.GetFirstEntity());
+            IComponent removed = null;
+            g.OnEntityRemoved += (s, a) => removed = a.Component;
+            var campCom = e.GetComponent(N<CampComponent>());
+            e.RemoveComponent(N<CampComponent>());
+            Assert.Empty(g.GetEntities());
+            Assert.Same(campCom, removed);
+            Assert.Equal(new[] { "+" + N<CampComponent>(), "-" + N<DestroyComponent>(), "+" + N<DestroyComponent>(), "-" + N<CampComponent>() }, events);
+
             // An observer only of additions keeps what it collected until cleared.
             observer.Deactivate();
             var keeper = ((Group)g).CreateObserver(GroupEventType.None);
@@ -220,7 +233,9 @@ namespace Game.Tests
             g.OnEntityRemoved += (s, a) => removedEvents++;
 
             IEntity e = Make(ctx, typeof(CampComponent));
+            Assert.True(ctx.IsHasEntity(e));
             e.Destory();
+            Assert.False(ctx.IsHasEntity(e));
             Assert.Equal(new[] { "will:False", "destroyed" }, order);
             Assert.Equal(0, ctx.Count);
             Assert.Empty(g.GetEntities());
@@ -311,6 +326,13 @@ namespace Game.Tests
                 vars.RemoveVariable("gold");
                 Assert.False(PlayerPrefs.HasKey("Bag.gold"));
                 Assert.False(vars.IsHasVariable("gold"));
+
+                // A component's storage variable is read back when the component is next added.
+                var purse = (Purse)NewContext().CreateEntity().AddComponent(typeof(Purse));
+                purse.SetValueT("coins", 77);
+                Host.Reset();
+                purse = (Purse)NewContext().CreateEntity().AddComponent(typeof(Purse));
+                Assert.Equal(77, purse.GetValueT("coins", 0));
             }
             finally
             {
@@ -321,6 +343,11 @@ namespace Game.Tests
                 Host.PersistentDataPath = null;
                 Directory.Delete(dir, true);
             }
+        }
+
+        class Purse : EntityComponent
+        {
+            public override void Awake() { base.Awake(); AP("coins", 0).Storage(); }
         }
 
         [Fact]

@@ -41,10 +41,8 @@ namespace Game.Tests
             Host.Frame();
             Assert.True(go.transform.position.z > first.z);
 
-            // Removal takes effect at the end of the frame; the component then equals null.
+            // Removal takes effect at once; the component then equals null.
             entity.RemoveComponent(typeof(FPSInputComponent).FullName);
-            Assert.True(input != null);
-            Host.Frame();
             Assert.True(input == null);
             Assert.False(entity.IsHasComponent(typeof(FPSInputComponent).FullName));
         }

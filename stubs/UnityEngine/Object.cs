@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Object, Component, Behaviour and MonoBehaviour: Unity's null-equality for
-// destroyed objects, Destroy at the end of the frame, Instantiate copying components and their fields,
-// Invoke/InvokeRepeating and coroutines (run by Host's frame loop).
+// destroyed objects, Destroy at the end of the frame (DestroyImmediate at once), Instantiate copying
+// components and their fields, Invoke/InvokeRepeating and coroutines (run by Host's frame loop).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -31,6 +31,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Host.ScheduleDestroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { Host.ScheduleDestroy(obj, t); }
+        public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
 
         public static Object Instantiate(Object original) { return Host.Clone(original, null, false, null, null); }
         public static Object Instantiate(Object original, Transform parent) { return Host.Clone(original, parent, false, null, null); }

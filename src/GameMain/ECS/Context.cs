@@ -216,7 +216,7 @@ namespace GameMain.ECS
 
         public bool IsHasEntity(IEntity e)
         {
-            return true;
+            return _Entities.Contains(e);
         }
 
         public void DestroyAllEntities()

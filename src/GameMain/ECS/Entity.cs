@@ -79,6 +79,7 @@ namespace GameMain.ECS
         public void Initialize(int creationIndex, int totalComponents, IAutoRefCounter arc)
         {
             InstId = creationIndex;
+            Id = creationIndex.ToString();
             // When no counter is passed in, the entity makes its own, so RefCount, Retain and
             // Release have a counter once Initialize has run.
             _RefCounter = arc ?? new AutoRefCounter(this);
@@ -199,12 +200,14 @@ namespace GameMain.ECS
                 return;
             }
 
-            // The event fires before Destroy, so handlers still get the live component instance.
+            // The component is destroyed at once, so the groups re-check the entity without it;
+            // handlers still get the removed instance.
+            Component com = _Go.GetComponent(comType);
+            UnityEngine.Object.DestroyImmediate(com);
             if (_OnComponentRemoved != null)
             {
-                _OnComponentRemoved(this, EntityChangedEvtArgs.Create(this, comType, _Go.GetComponent(comType) as IComponent));
+                _OnComponentRemoved(this, EntityChangedEvtArgs.Create(this, comType, com as IComponent));
             }
-            UnityEngine.GameObject.Destroy(_Go.GetComponent(comType));
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace GameMain.ECS
         }
         #endregion Initializer
 
-        public void WriteToLocalStorage() {}
-        public void ReadFromLocalStorage() {}
+        public void WriteToLocalStorage() { VariableContainer.WriteToLocalStorage(); }
+        public void ReadFromLocalStorage() { VariableContainer.ReadFromLocalStorage(); }
     }
 }
