@@ -59,9 +59,9 @@ namespace Game.Tests
             return go;
         }
 
-        // The soldier prefab: Soldier, BlackBoard, FPSBrain, FPSAgent, EnemySensor, the actions
-        // (pursue, then approach, then fire; reload when out of ammo), navigation, and the human
-        // with its animator child. Its goal is IsAttacking.
+        // The soldier prefab: Soldier, BlackBoard, FPSBrain, FPSAgent, EnemySensor, AmmoSensor with
+        // the WeaponComponent, the actions (pursue, then approach, then fire; reload when out of
+        // ammo), navigation, and the human with its animator child. Its goal is IsAttacking.
         static Soldier MakeSoldier(Vector3 pos, bool withGoal = true)
         {
             GameObject go = Human("Soldier", "Enemy", pos);
@@ -74,6 +74,8 @@ namespace Game.Tests
             }
             go.AddComponent<FPSAgent>();
             go.AddComponent<EnemySensor>().AlertRadius = 60f;
+            go.AddComponent<AmmoSensor>();
+            go.AddComponent<WeaponComponent>();
             Act<PursuitAction>(go, AICond.IsHasTarget, AICond.IsFaceToTarget);
             Act<MoveAction>(go, AICond.IsFaceToTarget, AICond.IsCloseToTarget).ViewRadius = 18f;
             Act<FireAction>(go, AICond.IsCloseToTarget + "," + AICond.IsHasAmmo, AICond.IsAttacking);
@@ -155,14 +157,34 @@ namespace Game.Tests
             Assert.All(played.Skip(before), p => Assert.Equal("Fire", p));
             Assert.True(played.Count > before);
 
-            // Out of ammo, the plan is reload, then fire.
-            soldier.GetWorldState()[AICond.IsHasAmmo] = false;
+            // The magazine fired dry, the ammo sensor clears IsHasAmmo and the plan is reload, then
+            // fire; once the reload finishes and refills the magazine, firing alone again.
+            WeaponComponent weapon = soldier.GetComponent<WeaponComponent>();
+            while (weapon.IsHasAmmo()) weapon.ConsumeAmmo();
             before = played.Count;
             RunUntil(() => played.Skip(before).SkipWhile(p => p == "Fire").Count() >= 2);
+            Assert.False(soldier.GetWorldState()[AICond.IsHasAmmo]);
             Assert.Equal(new[] { "Filling", "Fire" }, played.Skip(before).SkipWhile(p => p == "Fire").Take(2));
             Assert.True(soldier.GetWorldState()[AICond.IsReloading]);
             soldier.Call(E_EVT.OnReloadFinished);
             Assert.False(soldier.GetWorldState()[AICond.IsReloading]);
+            Assert.Equal(30, weapon.CurrentBullets);
+            RunUntil(() => soldier.GetWorldState()[AICond.IsHasAmmo] && played.Last() == "Fire");
+            before = played.Count;
+            Host.Frames(6);
+            Assert.All(played.Skip(before), p => Assert.Equal("Fire", p));
+            Assert.True(played.Count > before);
+
+            // The enemy gone, Idle (no target gives IsIdling) follows Fire: the navigation firing
+            // switched off is left alone, with no error logged.
+            soldier.GetComponent<FPSAgent>().AddAction(Act<IdleAction>(soldier.gameObject, "!" + AICond.IsHasTarget, AICond.IsIdling));
+            Fill(soldier.GetComponent<FPSBrain>().Goals, AICond.IsIdling);
+            soldier.Brain.Init();
+            enemy.layer = 0;
+            RunUntil(() => Running(soldier) == "IdleAction");
+            Host.Frames(10);
+            Assert.Equal("Idle", played.Last());
+            Assert.False(nav.enabled);
 
             // Rebirth restores every default fact and plays Idle.
             soldier.GetWorldState()[AICond.IsIdling] = true;
@@ -371,14 +393,34 @@ namespace Game.Tests
             NavMeshObstacle obstacle = s.GetComponent<NavMeshObstacle>();
             RecordingAnimator anim = Anim(s);
 
-            // Wander: ready while the navigation is idle; it takes a point within its radius.
+            // Wander: ready while the navigation is idle; it takes a point within its radius and
+            // sends the navigation there.
             Assert.True(wander.CheckPrecondition(go, bb));
             Assert.True(wander.Perform(go, bb));
             Assert.Equal(wander.NewDest, wander.TargetPosition);
+            Assert.Equal(wander.TargetPosition, nav.destination);
             Assert.InRange(Vector3.Distance(wander.TargetPosition, go.transform.position), 0f, 5f);
             nav.SetDestination(new Vector3(50, 0, 5));
             Host.Frame();
             Assert.False(wander.CheckPrecondition(go, bb));
+
+            // Alone with Wander data, the soldier plans Wander (no target needed), walks to its
+            // point, then to the next.
+            nav.ResetPath();
+            agent.AddAction(wander);
+            Fill(wander.Effects, AICond.IsCruising);
+            Fill(s.GetComponent<FPSBrain>().Goals, AICond.IsCruising);
+            s.Brain.Init();
+            Vector3 point = nav.destination;
+            for (int i = 0; i < 3; ++i)
+            {
+                RunUntil(() => nav.destination != point);
+                point = nav.destination;
+                Assert.Equal(wander.TargetPosition, point);
+                Assert.Equal("WanderAction", agent.RunningAction);
+                RunUntil(() => Vector3.Distance(go.transform.position, point) < 1e-4f);
+            }
+            s.Brain.Release();
 
             // Cruise: done only near its area; performing runs to a point around the soldier.
             var area = new GameObject("Area");

@@ -11,9 +11,10 @@ namespace Scripts
         }
 
         /// <summary>
-        /// Changes no state; InitSensor only performs the base component lookups.
+        /// Puts whether the soldier's WeaponComponent has ammo into its world state as IsHasAmmo.
         /// </summary>
         public override void UpdateSensor() {
+            _DataProvider.GetWorldState()[AICond.IsHasAmmo] = GetComponent<WeaponComponent>().IsHasAmmo();
         }
     }
 }

@@ -37,9 +37,13 @@ namespace Scripts
             m_agent.AimTransform = TargetTransform;
 
 
-            // Setting the destination to the current position stops travel while the NavMeshAgent
-            // stays enabled.
-            GetComponent<UnityEngine.AI.NavMeshAgent>().SetDestination(agent.transform.position);
+            // Setting the destination to the current position stops travel; an agent that Fire or
+            // Reload switched off already stands still and is left alone.
+            UnityEngine.AI.NavMeshAgent m_NavMeshAgent = GetComponent<UnityEngine.AI.NavMeshAgent>();
+            if (m_NavMeshAgent.enabled)
+            {
+                m_NavMeshAgent.SetDestination(agent.transform.position);
+            }
 
             Call(E_EVT.OnCrossFade, "Idle");
 

@@ -66,9 +66,10 @@ namespace Scripts
             m_agent.RecordAction(GetType());
             m_agent.AimTransform = TargetTransform;
 
-            // Uses the point chosen in CheckPrecondition; if sampling failed it is the previous
+            // Walks to the point chosen in CheckPrecondition; if sampling failed it is the previous
             // point, or the origin at first.
             TargetPosition = _WanderPos;
+            _NavMeshAgent.SetDestination(TargetPosition);
 
             IsDone = true;
             return true;
@@ -76,7 +77,7 @@ namespace Scripts
 
         public override bool RequireInRange()
         {
-            return true;
+            return false;
         }
 
         public override bool MoveAgent(GameObject agent, BlackBoard bb)
