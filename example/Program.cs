@@ -1,6 +1,7 @@
 // The start: does the Unity host's part for this game and no more. It makes the scene objects the
 // code looks up, adds Entry as Unity would, then runs frames until Application.Quit is called.
-// Each line on standard input is a key or button name (Escape, Space, Jump ...) pressed for one frame.
+// Each line on standard input is a key or button name (Escape, Space, Jump ...) pressed for one frame,
+// or Pause / Resume: the host's pause and resume.
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Threading;
@@ -31,7 +32,9 @@ class Program
         long frame = 0;
         while (!Host.QuitRequested)
         {
-            if (keys.TryDequeue(out string key))
+            if (keys.TryDequeue(out string key) && (key == "Pause" || key == "Resume"))
+                Host.Pause(key == "Pause");
+            else if (key != null)
                 Host.PressKey(key);
             Host.Frame();
             frame++;

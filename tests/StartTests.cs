@@ -14,6 +14,7 @@ namespace Game.Tests
     /// </summary>
     public class StartTests : IDisposable
     {
+        static readonly string _Version = AppConst.AppVersion;
         readonly List<string> _Exceptions = new List<string>();
         readonly string _Sandbox = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N"));
 
@@ -29,6 +30,7 @@ namespace Game.Tests
         {
             Application.logMessageReceived -= _OnLog;
             AppConst.IsDebugMode = true;
+            AppConst.AppVersion = _Version;
             Host.Reset();
         }
 
@@ -59,9 +61,9 @@ namespace Game.Tests
             Assert.NotNull(Entry.LuaHelper);
             Assert.NotNull(Entry.PlannerMgr);
             Assert.NotNull(Entry.ExitCall);
-            float before = Progress();
+            Assert.Equal(100, Progress());
             Host.Frames(60);
-            Assert.InRange(Progress() - before, 135, 165);
+            Assert.Equal(100, Progress());
             Assert.Empty(_Exceptions);
 
             Host.PressKey("Escape");
@@ -85,11 +87,21 @@ namespace Game.Tests
                 Debug.Log("line " + i);
                 Host.Frame();
             }
+            // Stack traces on (10 a page), page 5 of the 60 or so logs, then 40 a page.
+            foreach (string button in new[] { "堆栈", "尾页", "首页", "上页", "下页", "下页", "下页", "下页", "下页", "堆栈", "关闭" })
+            {
+                Host.Click(button);
+                Host.Frame();
+            }
+            Assert.False(Entry.Inst.IsOpenDebugView);
             Assert.Empty(_Exceptions);
 
+            Debug.Log("dup");
+            Debug.Log("dup");
             string html = Entry.Console.GetHtmlForLog();
             Assert.Contains("hp low", html);
             Assert.DoesNotContain("<b>", html);
+            Assert.Equal(2, html.Split("] dup").Length);
         }
 
         [Fact]
@@ -112,6 +124,7 @@ namespace Game.Tests
             Assert.False(panel.View.visible);
             panel.ShowPanel();
             Assert.True(panel.View.visible);
+            GameContext.Instance.CreateEntity(new GameObject("cover")).AddComponent<CoverPanel>().ShowPanel();
         }
 
         [Fact]
@@ -170,13 +183,13 @@ namespace Game.Tests
             AppConst.IsDebugMode = false;
             LuaHelper.Dispose();
             LuaMgr.LuaEnv.DoString("package.loaded.Main = nil Main = nil", "reset");
-            Entry.ExitCall = null;
-            Assist.BuildMainObject(new GameObject("Main"));
+            Boot();
             Host.Frames(4);
             Assert.True(File.Exists(Path.Combine(_Sandbox, "lua", "Main.lua")));
             string marker = Path.Combine(_Sandbox, "files.txt");
             Assert.True(File.Exists(marker));
             Assert.NotNull(Entry.ExitCall);
+            Assert.Equal(100, Progress());
 
             File.AppendAllText(marker, "kept\n");
             LuaMgr.LuaEnv.DoString("package.loaded.Main = nil Main = nil", "reset");
@@ -185,6 +198,14 @@ namespace Game.Tests
             Host.Frames(4);
             Assert.EndsWith("kept\n", File.ReadAllText(marker));
             Assert.NotNull(Entry.ExitCall);
+
+            // A newer app version extracts the packaged files again.
+            AppConst.AppVersion = "99.0";
+            LuaMgr.LuaEnv.DoString("package.loaded.Main = nil Main = nil", "reset");
+            Assist.BuildMainObject(new GameObject("Main3"));
+            Host.Frames(4);
+            Assert.DoesNotContain("kept", File.ReadAllText(marker));
+            Assert.Empty(_Exceptions);
         }
 
         [Fact]
@@ -231,6 +252,7 @@ namespace Game.Tests
             LuaComponent component = LuaCreator.CreateLuaComponent("Enemy");
             Host.Frames(3);
             component.OnDispose();
+            Assert.Empty(_Exceptions);
             Assert.Equal("Enemy", LuaMgr.LuaEnv.Global.GetInPath<string>("Enemy.go"));
             Assert.Equal(3, LuaMgr.LuaEnv.Global.GetInPath<int>("Enemy.n"));
             Assert.True(LuaMgr.LuaEnv.Global.GetInPath<bool>("Enemy.dead"));

@@ -68,7 +68,7 @@ namespace Scripts
                 Directory.CreateDirectory(directoryPath);
             }
             Console = gameObject.AddComponent<MyConsole>();
-            // Updates the loading screen every 0.1 s until it is cancelled elsewhere.
+            // Updates the loading screen every 0.1 s until the Lua Main cancels it.
             InvokeRepeating("StartLoading", 0, 0.1f);
            
             gameObject.AddComponent<PropertyComponent>();

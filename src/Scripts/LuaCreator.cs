@@ -14,10 +14,10 @@ namespace Scripts
         public static LuaComponent CreateLuaComponent(string scriptName)
         {
             IEntity entity = GameContext.Instance.CreateEntity(new GameObject(scriptName));
-            LuaComponent luaComponent = entity.AddComponent<LuaComponent>();
-            luaComponent.ScriptName = scriptName;
             entity.AddComponent<PropertyComponent>();
             entity.AddComponent<EventComponent>();
+            LuaComponent luaComponent = entity.AddComponent<LuaComponent>();
+            luaComponent.ScriptName = scriptName;
             return luaComponent;
         }
     }

@@ -77,7 +77,7 @@ namespace Scripts {
             if (sandBoxVersion.Length > 0){
                 Version sandBoxAppVersion = new Version(sandBoxVersion);
                 Version newVersion = new Version(AppConst.AppVersion);
-                return (newVersion < sandBoxAppVersion);
+                return (newVersion > sandBoxAppVersion);
             }
             return true;
         }

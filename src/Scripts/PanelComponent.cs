@@ -25,10 +25,9 @@ namespace Scripts
             if (View != null)
             {
                 View.visible = true;
+                // Moves the panel to the last child index so it draws on top.
+                GRoot.inst.SetChildIndex(View, GRoot.inst._children.Count - 1);
             }
-            // Moves the panel to the last child index so it draws on top; this runs even when View
-            // is null.
-            GRoot.inst.SetChildIndex(View, GRoot.inst._children.Count - 1);
         }
 
         public virtual void ClosePanel()

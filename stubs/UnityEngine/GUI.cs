@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's immediate-mode GUI and GL: nothing is drawn; GUILayout.Window calls its
-// draw function, buttons are never clicked, scroll views keep their position; styles hold their settings.
+// draw function, a content button reports a click in the OnGUI after the host names its text (Host.Click),
+// scroll views keep their position; styles hold their settings.
 using System;
 
 namespace UnityEngine
@@ -76,6 +77,7 @@ namespace UnityEngine
 
     public static class GUILayout
     {
+        internal static string _Clicked;
         public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, params GUILayoutOption[] options) { func(id); return screenRect; }
         public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, GUIStyle style, params GUILayoutOption[] options) { func(id); return screenRect; }
         public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, GUIContent content, GUIStyle style, params GUILayoutOption[] options) { func(id); return screenRect; }
@@ -91,7 +93,7 @@ namespace UnityEngine
         public static bool Button(string text, params GUILayoutOption[] options) { return false; }
         public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return false; }
         public static bool Button(GUIContent content, params GUILayoutOption[] options) { return false; }
-        public static bool Button(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { return false; }
+        public static bool Button(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { return content.text == _Clicked; }
         public static void Label(string text, params GUILayoutOption[] options) { }
         public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
         public static void Label(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { }

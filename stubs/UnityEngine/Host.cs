@@ -109,6 +109,7 @@ namespace UnityEngine
                 if (c is AI.NavMeshAgent agent && Runs(c)) Guard(() => agent.Step(Time.deltaTime));
             Each("LateUpdate");
             Each("OnGUI");
+            GUILayout._Clicked = null;
             RunCoroutines(true);
             foreach (var d in _Destroys.ToArray())
                 if (d.due <= Time.time) { _Destroys.Remove(d); DestroyNow(d.obj); }
@@ -122,6 +123,8 @@ namespace UnityEngine
 
         /// <summary>Presses a key (KeyCode name) or a button ("Jump", "Fire1"): down during the next frame.</summary>
         public static void PressKey(string name) { Input.Press(name); }
+        /// <summary>Clicks the GUILayout button with this text during the next frame's OnGUI.</summary>
+        public static void Click(string text) { GUILayout._Clicked = text; }
         public static void SetAxis(string name, float value) { Input.SetAxis(name, value); }
 
         // ---- objects and lifecycle ----

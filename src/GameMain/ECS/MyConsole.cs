@@ -33,6 +33,7 @@ namespace GameMain.ECS {
 
         private class Log {
             public string message;
+            public string rawMessage;
             public string stackTrace;
             public LogType type;
         }
@@ -150,6 +151,7 @@ namespace GameMain.ECS {
 
             var log = new Log ();
             log.message = _SB.ToString ();
+            log.rawMessage = message;
             log.stackTrace = stackTrace;
             log.type = type;
 
@@ -212,8 +214,8 @@ namespace GameMain.ECS {
                 // Collapse hides an entry only when it equals the one just before it, so repeats
                 // separated by other messages all show.
                 if (IsCollapse && i > 0) {
-                    string message = _ListLogs[i - 1].message;
-                    if (log.message == message) {
+                    string message = _ListLogs[i - 1].rawMessage;
+                    if (log.rawMessage == message) {
                         continue;
                     }
                 }
@@ -249,6 +251,7 @@ namespace GameMain.ECS {
                 _CurrentTotalPage.x = _ListLogs.Count / pageSize;
                 _CurrentTotalPage.y = 0;
             }
+            _CurrentPageIndex = Mathf.Min(_CurrentPageIndex, Mathf.Max(_CurrentTotalPage.x - 1, 0));
         }
 
         private Vector2 GetFontSize (string msg) {
@@ -357,8 +360,8 @@ namespace GameMain.ECS {
                 // Collapses repeats the same way as the on-screen list, comparing only with the
                 // previous entry.
                 if (IsCollapse && i > 0) {
-                    string message = _ListLogs[i - 1].message;
-                    if (log.message == message) {
+                    string message = _ListLogs[i - 1].rawMessage;
+                    if (log.rawMessage == message) {
                         continue;
                     }
                 }

@@ -4,4 +4,7 @@ function Main()
     CS.Scripts.Entry.ExitCall = function()
         CS.UnityEngine.Application.Quit()
     end
+    -- Boot is done: stop Entry's loading loop and fill the bar.
+    CS.Scripts.Entry.Inst:CancelInvoke("StartLoading")
+    CS.Scripts.LoadingPanel.Inst:LoadingAt100()
 end
