@@ -152,30 +152,52 @@ namespace Game.Tests
         // ---- job 14: the player ----
 
         [Fact]
-        public void Player_IdlesUntilTheJoystickMovesIt_ThenRuns_CarriedByItsController()
+        public void Player_IdlesUntilKeysMoveIt_ThenRuns_StandsOnTheGround_JumpsAndLands_DrivesItsArms()
         {
             Host.PersistentDataPath = Path.Combine(Path.GetTempPath(), "gameplay-" + Guid.NewGuid().ToString("N"));
             AppConst.IsDebugMode = true;
             new GameObject("PanleMgr");
             new GameObject("Main").AddComponent<Entry>();
             Host.Frames(3);
-            Host.Platform = RuntimePlatform.Android;
+            CapsuleCollider ground = new GameObject("Ground").AddComponent<CapsuleCollider>();
+            ground.direction = 2;               // a beam along z whose top is at y = 0
+            ground.radius = 10f;
+            ground.height = 40f;
+            ground.transform.position = new Vector3(0f, -10f, 0f);
 
             var player = new GameObject("Player");
+            player.transform.position = new Vector3(0f, 0.5f, 0f);
             player.AddComponent<CharacterController>();
             FPSInputComponent input = player.AddComponent<FPSInputComponent>();
-            player.AddComponent<PlayerComponent>();
+            PlayerComponent human = player.AddComponent<PlayerComponent>();
+            var arms = new GameObject("Arms");
+            arms.transform.SetParent(player.transform, false);
+            Animator animator = arms.AddComponent<Animator>();
+            arms.AddComponent<AnimatorComponent>();
             Assert.Same(player, Entry.Inst.GP(G_P.PlayerGameObject).Value);   // for the enemies to find
             int before = Count(LogType.Log, "StateIdle");
             Host.Frames(3);
             Assert.Equal(before + 3, Count(LogType.Log, "StateIdle"));
             Assert.Equal(0f, player.transform.position.z);
+            human.Call(E_EVT.OnCrossFade, "Fire");
+            Assert.Equal("Fire", animator.currentState);
 
-            input.Direction = Vector3.forward;  // the joystick
+            Host.SetAxis("Vertical", 1f);       // the keys
             Host.Frames(6);
             Assert.Equal(before + 4, Count(LogType.Log, "StateIdle"));   // Run took Idle's place
             Assert.Equal(0.5f, player.transform.position.z, 3);
-            Assert.True(player.transform.position.y < 0f);              // no ground below: falling
+            Host.SetAxis("Vertical", 0f);
+            Host.Frames(10);
+            Assert.Equal(0.08f, player.transform.position.y, 3);        // settled skinWidth above the ground
+
+            Host.PressKey("Jump");
+            Host.Frames(10);
+            Assert.True(player.transform.position.y > 1f);
+            Host.Platform = RuntimePlatform.Android;                     // the joystick carries it on
+            input.Direction = Vector3.forward;
+            Host.Frames(90);
+            Assert.Equal(0.08f, player.transform.position.y, 3);        // landed
+            Assert.Equal(8f, player.transform.position.z, 3);
         }
 
         [Fact]

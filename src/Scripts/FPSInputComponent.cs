@@ -48,6 +48,7 @@ namespace Scripts
             else
             {
                 IsJump = Input.GetButtonDown("Jump");
+                Direction = new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical"));
                 float leftRightDelta = Input.GetAxis("Horizontal") * moveSpeed;
                 float fwdRevDelta = Input.GetAxis("Vertical") * moveSpeed;
 

@@ -58,6 +58,7 @@ namespace Scripts
         public void Start()
         {
             _Input = GetComponent<FPSInputComponent>();
+            _CurAniComponent = GetComponentInChildren<IAnimatorComponent>();
             // Requires Awake to have built the state delegates and _Input to be set, since the
             // idle check reads _Input.Direction.
             _StateMachine.PushState(_StateIdle);

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine's physics, plainly: colliders on objects, Physics.OverlapSphere over the
-// active colliders on the masked layers, Raycast that finds nothing (there is no scene geometry),
-// CharacterController.Move adding the motion, Rigidbody state.
+// active colliders on the masked layers, Raycast stepping along the ray by the colliders' own distance,
+// CharacterController.Move adding the motion with a fall stopped by what is below, Rigidbody state.
 using System;
 using System.Collections.Generic;
 
@@ -38,9 +38,12 @@ namespace UnityEngine
         public float slopeLimit = 45f, stepOffset = 0.3f, skinWidth = 0.08f, minMoveDistance = 0.001f;
         public Vector3 velocity { get; private set; }
         public CollisionFlags collisionFlags { get; private set; }
-        /// <summary>Adds the motion to the position (nothing in the scene blocks it).</summary>
+        /// <summary>Adds the motion to the position; a fall stops skinWidth above the first collider below the feet.</summary>
         public CollisionFlags Move(Vector3 motion)
         {
+            RaycastHit hit;
+            if (motion.y < 0f && Physics.Raycast(transform.TransformPoint(center - Vector3.up * height * 0.5f), Vector3.down, out hit))
+                motion.y = Math.Max(motion.y, skinWidth - hit.distance);
             transform.position += motion;
             velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
             return collisionFlags = CollisionFlags.None;
@@ -101,13 +104,25 @@ namespace UnityEngine
         }
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask, QueryTriggerInteraction q) { return OverlapSphere(position, radius, layerMask); }
 
-        // No scene geometry: rays hit nothing.
-        public static bool Raycast(Vector3 origin, Vector3 direction) { return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
+        /// <summary>The nearest enabled collider of an active object on the ray, reached by stepping each collider's
+        /// own distance; a collider the ray starts in or on (a controller's own) is skipped.</summary>
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
+        {
+            hitInfo = default(RaycastHit);
+            direction = direction.normalized;
+            foreach (GameObject go in Host.LiveObjects())
+            {
+                if (!go.activeInHierarchy) continue;
+                foreach (Collider c in go.GetComponents<Collider>())
+                {
+                    float t = 0f, d = c.Distance(origin);
+                    if (!c.enabled || d < 1e-4f) continue;
+                    for (int i = 0; i < 100 && d >= 1e-4f; ++i) d = c.Distance(origin + direction * (t += d));
+                    if (d < 1e-4f && (hitInfo.collider == null || t < hitInfo.distance))
+                        hitInfo = new RaycastHit { distance = t, point = origin + direction * t, collider = c };
+                }
+            }
+            return hitInfo.collider != null;
+        }
     }
 }
