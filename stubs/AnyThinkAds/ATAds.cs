@@ -10,7 +10,6 @@ namespace AnyThinkAds.Api
     /// </summary>
     public interface ATAdLoadListener
     {
-        void onAdLoad(string placementId);
         void onAdLoadFail(string placementId, string code, string message);
     }
 

@@ -7,32 +7,17 @@ namespace AnyThinkAds.Api
     public class ATSize
     {
         public int width;
-        public int height;
-        public bool usesPixel;
 
         public ATSize(int width, int height, bool usesPixel)
         {
             this.width = width;
-            this.height = height;
-            this.usesPixel = usesPixel;
         }
     }
 
     public class ATRect
     {
-        public int x;
-        public int y;
-        public int width;
-        public int height;
-        public bool usesPixel;
-
         public ATRect(int x, int y, int width, int height, bool usesPixel)
         {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
-            this.usesPixel = usesPixel;
         }
     }
 
@@ -50,16 +35,9 @@ namespace AnyThinkAds.Api
     /// </summary>
     public class ATCallbackInfo
     {
-        Dictionary<string, object> info;
-
-        public ATCallbackInfo(Dictionary<string, object> info)
-        {
-            this.info = info;
-        }
-
         public Dictionary<string, object> toDictionary()
         {
-            return info;
+            return new Dictionary<string, object>();
         }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for DOTween's DOTween class and its settings extensions (DG.Tweening): To over a
-// getter and setter (float, int, Vector2, Vector3), Sequence, Kill by target, and OnComplete,
-// SetEase, SetDelay, SetLoops, SetTarget. Tweens play at once; a hidden GameObject made on first
-// use advances them each frame by Time.deltaTime.
+// getter and setter (float, int, Vector2, Vector3), Sequence, and OnComplete, SetEase, SetDelay,
+// SetLoops, SetTarget (nothing here looks a tween up by its target). Tweens play at once; a hidden
+// GameObject made on first use advances them each frame by Time.deltaTime.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -39,8 +39,6 @@ namespace DG.Tweening
         {
             return Play(new Sequence());
         }
-
-        // Kills every tween whose target is the given object; returns how many.
 
         static T Play<T>(T t) where T : Tween
         {
@@ -111,7 +109,6 @@ namespace DG.Tweening
 
         public static T SetTarget<T>(this T t, object target) where T : Tween
         {
-            t.target = target;
             return t;
         }
     }

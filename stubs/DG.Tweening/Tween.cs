@@ -1,5 +1,5 @@
 // Stand-in for DOTween's Tween, Tweener and Sequence (DG.Tweening): a tween holds its timing
-// (delay, duration, loops, loop type, ease), its target and completion callback; Goto puts it
+// (delay, duration, loops, loop type, ease) and completion callback; Goto puts it
 // at a time since it was played. A Tweener moves one value through a getter and setter, a
 // Sequence places appended tweens one after another on its own timeline.
 using System;
@@ -14,7 +14,6 @@ namespace DG.Tweening
         internal int loops = 1;             // -1 loops forever
         internal LoopType loopType = LoopType.Restart;
         internal Ease ease = Ease.OutQuad;
-        internal object target;
         internal TweenCallback onComplete;
         internal double elapsed;            // seconds since play, the delay included
         internal bool completed;

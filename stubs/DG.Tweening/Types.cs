@@ -18,8 +18,7 @@ namespace DG.Tweening
     // Listed in DOTween's order so that an ease given from Lua as a number means the same ease.
     public enum Ease
     {
-        Unset,
-        Linear,
+        Linear = 1,
         InSine,
         OutSine,
         InOutSine,

@@ -9,8 +9,6 @@ namespace FairyGUI
     {
         public string name = string.Empty;
         public bool visible = true;
-        public float width;
-        public float height;
         public GComponent parent;
 
         public GComponent asCom
@@ -24,12 +22,10 @@ namespace FairyGUI
         }
 
         /// <summary>
-        /// Takes the root's size.
+        /// Sizes only matter on screen; there is no screen here.
         /// </summary>
         public void MakeFullScreen()
         {
-            width = GRoot.inst.width;
-            height = GRoot.inst.height;
         }
 
         /// <summary>
@@ -84,12 +80,10 @@ namespace FairyGUI
         public static readonly GRoot inst = new GRoot();
 
         /// <summary>
-        /// The root takes the design size; the scale to the real screen only matters to drawing.
+        /// The design size and the scale to the real screen only matter to drawing.
         /// </summary>
         public void SetContentScaleFactor(int designResolutionX, int designResolutionY, UIContentScaler.ScreenMatchMode screenMatchMode)
         {
-            width = designResolutionX;
-            height = designResolutionY;
         }
     }
 }

@@ -1,14 +1,11 @@
 // Stand-in for UnityEngine.AI, plainly: a NavMeshAgent moves its object straight to the destination at
 // its speed, frame by frame (stepped by Host), stopping within stoppingDistance; NavMesh.SamplePosition
-// answers the point itself; NavMeshObstacle only holds its settings.
+// answers the point itself; NavMeshObstacle is only turned on and off.
 namespace UnityEngine.AI
 {
     public struct NavMeshHit
     {
-        public Vector3 position, normal;
-        public float distance;
-        public int mask;
-        public bool hit;
+        public Vector3 position;
     }
 
 
@@ -16,7 +13,7 @@ namespace UnityEngine.AI
     {
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
-            hit = new NavMeshHit { position = sourcePosition, normal = Vector3.up, distance = 0f, mask = areaMask, hit = true };
+            hit = new NavMeshHit { position = sourcePosition };
             return true;
         }
     }
@@ -25,7 +22,7 @@ namespace UnityEngine.AI
     {
         Vector3 _Destination;
         bool _HasPath;
-        public float speed = 3.5f, stoppingDistance, radius = 0.5f, height = 2f;
+        public float speed = 3.5f, stoppingDistance;
         public bool updatePosition = true, updateRotation = true, isStopped;
         public Vector3 velocity { get; set; }
         public bool pathPending { get { return false; } }
@@ -45,8 +42,6 @@ namespace UnityEngine.AI
             return true;
         }
         public void ResetPath() { _HasPath = false; velocity = Vector3.zero; }
-        public void Move(Vector3 offset) { transform.position += offset; }
-        public void Stop() { isStopped = true; }
 
         /// <summary>One frame of movement (called by Host after the coroutines).</summary>
         internal void Step(float dt)
@@ -67,7 +62,5 @@ namespace UnityEngine.AI
 
     public class NavMeshObstacle : Behaviour
     {
-        public float radius = 0.5f, height = 2f;
-        public Vector3 center, size = Vector3.one;
     }
 }

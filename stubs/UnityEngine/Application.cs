@@ -10,38 +10,25 @@ using System.Text;
 namespace UnityEngine
 {
     public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
-        LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
-    }
+    public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, WebGLPlayer = 17 }
 
     public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
-        public static event LogCallback logMessageReceivedThreaded;
 
         public static RuntimePlatform platform { get { return Host.Platform; } }
-        public static bool isPlaying { get { return true; } }
         public static string dataPath { get { return Host.DataPath; } }
         public static string persistentDataPath { get { return Host.PersistentDataPath; } }
         public static string streamingAssetsPath { get { return Host.DataPath + "/StreamingAssets"; } }
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
         public static void Quit() { Host.QuitRequested = true; }
-        public static void Quit(int exitCode) { Quit(); }
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
-            logMessageReceivedThreaded?.Invoke(condition, stackTrace, type);
             logMessageReceived?.Invoke(condition, stackTrace, type);
         }
-    }
-
-    public static class SleepTimeout
-    {
-        public const int SystemSetting = -2;
     }
 
     /// <summary>A portrait phone by default.</summary>
@@ -49,27 +36,24 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1080;
         public static int height { get; set; } = 1920;
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static int sleepTimeout { get; set; }
     }
 
     public static class Time
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; } = 1f / 60f;
-        public static float unscaledTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
         internal static void EndFrame(float frame)
         {
             time += frame * timeScale;
-            unscaledTime += frame;
             frameCount++;
         }
         internal static void Clear()
         {
-            time = unscaledTime = fixedTime = 0f;
+            time = 0f;
             frameCount = 0;
             timeScale = 1f;
             deltaTime = Host.FrameTime;
@@ -95,24 +79,10 @@ namespace UnityEngine
         }
 
         public static void Log(object message) { Write(LogType.Log, message, null); }
-        public static void Log(object message, Object context) { Write(LogType.Log, message, null); }
         public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args), null); }
-        public static void LogFormat(Object context, string format, params object[] args) { Write(LogType.Log, string.Format(format, args), null); }
         public static void LogWarning(object message) { Write(LogType.Warning, message, null); }
-        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message, null); }
         public static void LogError(object message) { Write(LogType.Error, message, null); }
-        public static void LogError(object message, Object context) { Write(LogType.Error, message, null); }
-        public static void LogAssertion(object message) { Write(LogType.Assert, message, null); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? ""); }
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
-        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed", null); }
-        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message, null); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
     }
 
     /// <summary>Int, float and string preferences, written through to PlayerPrefs.txt in the persistent
@@ -151,12 +121,9 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
-        public static int GetInt(string key) { return Get(key, 0); }
         public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-        public static float GetFloat(string key) { return Get(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
         public static string GetString(string key) { return Get(key, ""); }
-        public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
         public static void Save()

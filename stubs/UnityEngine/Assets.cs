@@ -12,8 +12,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] _Bytes;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { _Bytes = Encoding.UTF8.GetBytes(text); }
         internal TextAsset(string name, byte[] bytes) { this.name = name; _Bytes = bytes; }
         public byte[] bytes { get { return _Bytes; } }
         public string text { get { return Encoding.UTF8.GetString(_Bytes); } }
@@ -22,20 +20,11 @@ namespace UnityEngine
 
     public sealed class AudioClip : Object
     {
-        internal byte[] _Data = new byte[0];
-        public float length { get; internal set; }
-        public int frequency { get; internal set; } = 44100;
-        public int channels { get; internal set; } = 1;
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-        {
-            return new AudioClip { name = name, channels = channels, frequency = frequency, length = (float)lengthSamples / frequency };
-        }
     }
 
     public class AssetBundle : Object
     {
         readonly Dictionary<string, byte[]> _Entries = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
-        static readonly List<AssetBundle> _Loaded = new List<AssetBundle>();
 
         /// <summary>Reads a bundle file (a zip archive); the request's assetBundle is null when the file is missing or unreadable.</summary>
         public static AssetBundleCreateRequest LoadFromFileAsync(string path)
@@ -51,7 +40,6 @@ namespace UnityEngine
             }
             return FromStream(File.OpenRead(path), Path.GetFileName(path));
         }
-        public static AssetBundle LoadFromMemory(byte[] binary) { return FromStream(new MemoryStream(binary), ""); }
         static AssetBundle FromStream(Stream s, string name)
         {
             AssetBundle b = new AssetBundle { name = name };
@@ -74,12 +62,10 @@ namespace UnityEngine
                 Debug.LogError("Failed to read data for the AssetBundle '" + name + "'.");
                 return null;
             }
-            _Loaded.Add(b);
             return b;
         }
 
         public string[] GetAllAssetNames() { return new List<string>(_Entries.Keys).ToArray(); }
-        public bool Contains(string name) { return Key(name) != null; }
         /// <summary>The full entry name (case-insensitive), else the entry whose file name without extension is name.</summary>
         string Key(string name)
         {
@@ -88,7 +74,6 @@ namespace UnityEngine
                 if (string.Equals(Path.GetFileNameWithoutExtension(k), name, StringComparison.OrdinalIgnoreCase)) return k;
             return null;
         }
-        public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
         public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
         public Object LoadAsset(string name, Type type)
         {
@@ -99,13 +84,12 @@ namespace UnityEngine
             bool audio = ext == ".mp3" || ext == ".wav" || ext == ".ogg";
             string assetName = Path.GetFileNameWithoutExtension(key);
             if (type == typeof(AudioClip) || (type == typeof(Object) && audio))
-                return new AudioClip { name = assetName, _Data = data };
+                return new AudioClip { name = assetName };
             if (type == typeof(TextAsset) || type == typeof(Object))
                 return new TextAsset(assetName, data);
             return null;
         }
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest { _Asset = LoadAsset<T>(name) }; }
-        public void Unload(bool unloadAllLoadedObjects) { _Entries.Clear(); _Loaded.Remove(this); _Destroyed = true; }
+        public void Unload(bool unloadAllLoadedObjects) { _Entries.Clear(); _Destroyed = true; }
     }
 
     public class AssetBundleCreateRequest : AsyncOperation
@@ -113,17 +97,10 @@ namespace UnityEngine
         internal AssetBundle _Bundle;
         public AssetBundle assetBundle { get { return _Bundle; } }
     }
-    public class AssetBundleRequest : AsyncOperation
-    {
-        internal Object _Asset;
-        public Object asset { get { return _Asset; } }
-    }
 
     public static class Resources
     {
         public static void UnloadAsset(Object assetToUnload) { }
-        public static T Load<T>(string path) where T : Object { return null; }
-        public static Object Load(string path) { return null; }
     }
 
     /// <summary>Reads a local path or file:// URL at once; a missing file (or any other URL) gives a non-empty error.</summary>
@@ -132,7 +109,6 @@ namespace UnityEngine
         byte[] _Bytes;
         public WWW(string url)
         {
-            this.url = url;
             string path = url.StartsWith("file://") ? url.Substring(7) : url;
             try
             {
@@ -141,13 +117,9 @@ namespace UnityEngine
             }
             catch (Exception e) { error = e.Message; }
         }
-        public string url { get; private set; }
         public string error { get; private set; }
         public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
         public byte[] bytes { get { return _Bytes ?? new byte[0]; } }
-        public string text { get { return Encoding.UTF8.GetString(bytes); } }
-        public AssetBundle assetBundle { get { return _Bytes == null ? null : AssetBundle.LoadFromMemory(_Bytes); } }
         public override bool keepWaiting { get { return !isDone; } }
         public void Dispose() { }
     }
@@ -159,19 +131,13 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, Color> _Colors = new Dictionary<string, Color>();
-        public Shader shader;
-        public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; color = source.color; }
+        public Material(Shader shader) { }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public void SetColor(string name, Color value) { _Colors[name] = value; }
         public Color GetColor(string name) { return _Colors.TryGetValue(name, out Color c) ? c : Color.white; }
         public bool SetPass(int pass) { return true; }
-        public void SetFloat(string name, float value) { }
     }
-    public enum FontStyle { Normal = 0 }
     public class Font : Object
     {
-        public Font() { }
-        public Font(string name) { this.name = name; }
     }
 }

@@ -26,7 +26,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return _Transform; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return _ActiveSelf; } }
         public bool activeInHierarchy
         {
@@ -81,7 +80,6 @@ namespace UnityEngine
             foreach (Component c in Live()) if (type.IsInstanceOfType(c)) list.Add(c);
             return list.ToArray();
         }
-        public void GetComponents(Type type, List<Component> results) { results.Clear(); results.AddRange(GetComponents(type)); }
         public T[] GetComponents<T>() { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c); }
         public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
 
@@ -104,22 +102,6 @@ namespace UnityEngine
             List<T> list = new List<T>();
             Collect(list, includeInactive, true);
             return list.Count > 0 ? list[0] : default(T);
-        }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            List<T> list = new List<T>();
-            Collect(list, includeInactive, false);
-            return list.ToArray();
-        }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = _Transform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
         }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null); }
@@ -147,12 +129,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in Host.LiveObjects()) if (go.activeInHierarchy && go.tag == tag) list.Add(go);
-            return list.ToArray();
-        }
     }
 
     public struct LayerMask
@@ -160,7 +136,6 @@ namespace UnityEngine
         // The built-in layers and the user layers the project names.
         static readonly string[] _Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Humans" };
         public int value;
-        public static implicit operator int(LayerMask m) { return m.value; }
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
         public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(_Names, layerName); }
     }

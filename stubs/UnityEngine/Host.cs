@@ -94,7 +94,6 @@ namespace UnityEngine
             {
                 _FixedAccum -= Time.fixedDeltaTime;
                 Each("FixedUpdate");
-                Time.fixedTime += Time.fixedDeltaTime;
             }
             Time.deltaTime = dt;
             Each("Update");
@@ -246,7 +245,7 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
             catch (Exception e) { Debug.LogException(e); }
             if (r is IEnumerator routine && (name == "Start" || name == "Awake" || name == "OnEnable") && c is MonoBehaviour mb)
-                StartCoroutine(mb, routine, name);
+                StartCoroutine(mb, routine);
             return r;
         }
         static void Guard(Action a)
@@ -259,8 +258,7 @@ namespace UnityEngine
         {
             _Invokes.Add(new InvokeEntry { Target = mb, Method = method, Due = Time.time + delay, Repeat = repeat });
         }
-        internal static void CancelInvoke(MonoBehaviour mb, string method) { _Invokes.RemoveAll(i => i.Target == mb && (method == null || i.Method == method)); }
-        internal static bool IsInvoking(MonoBehaviour mb, string method) { return _Invokes.Exists(i => i.Target == mb && (method == null || i.Method == method)); }
+        internal static void CancelInvoke(MonoBehaviour mb, string method) { _Invokes.RemoveAll(i => i.Target == mb && i.Method == method); }
         static void RunInvokes()
         {
             foreach (InvokeEntry i in _Invokes.ToArray())
@@ -272,14 +270,14 @@ namespace UnityEngine
         }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string method)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
             if (!mb.gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine { _Owner = mb, _Root = routine, _Method = method };
+            Coroutine co = new Coroutine { _Owner = mb };
             co._Stack.Push(routine);
             _Coroutines.Add(co);
             Step(co);
@@ -303,7 +301,6 @@ namespace UnityEngine
                 if (y is IEnumerator nested && !(y is CustomYieldInstruction)) { co._Stack.Push(nested); continue; }
                 co._Wait = y;
                 co._WaitFrame = Time.frameCount;
-                co._WaitTime = Time.time;
                 return;
             }
             co._Done = true;
@@ -319,7 +316,6 @@ namespace UnityEngine
                 bool ready;
                 if (w is WaitForEndOfFrame) ready = endOfFrame;
                 else if (endOfFrame) ready = false;
-                else if (w is WaitForSeconds s) ready = Time.time >= co._WaitTime + s._Seconds;
                 else if (w is AsyncOperation op) ready = op.isDone;
                 else if (w is CustomYieldInstruction cy) ready = !cy.keepWaiting;
                 else if (w is Coroutine other) ready = other._Done;

@@ -1,9 +1,7 @@
 // Stand-in for UnityEngine.Object, Component, Behaviour and MonoBehaviour: Unity's null-equality for
 // destroyed objects, Destroy at the end of the frame (DestroyImmediate at once), Instantiate copying
-// components and their fields, Invoke/InvokeRepeating and coroutines (run by Host's frame loop).
-using System;
+// components and their fields, InvokeRepeating and coroutines (run by Host's frame loop).
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -30,32 +28,9 @@ namespace UnityEngine
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public static void Destroy(Object obj) { Host.ScheduleDestroy(obj, 0f); }
-        public static void Destroy(Object obj, float t) { Host.ScheduleDestroy(obj, t); }
         public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
 
-        public static Object Instantiate(Object original) { return Host.Clone(original, null, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Host.Clone(original, parent, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) { return Host.Clone(original, parent, worldPositionStays, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Host.Clone(original, null, false, position, rotation); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Host.Clone(original, parent, false, position, rotation); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Host.Clone(original, null, false, null, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Host.Clone(original, parent, false, null, null); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Host.Clone(original, parent, worldPositionStays, null, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Host.Clone(original, null, false, position, rotation); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Host.Clone(original, parent, false, position, rotation); }
-
-        public static T FindObjectOfType<T>() where T : Object { T[] all = FindObjectsOfType<T>(); return all.Length > 0 ? all[0] : null; }
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> list = new List<T>();
-            foreach (GameObject go in Host.LiveObjects())
-            {
-                if (!go.activeInHierarchy) continue;
-                if (go is T g) list.Add(g);
-                foreach (Component c in go._Components) if (c is T t && !c._Destroyed) list.Add(t);
-            }
-            return list.ToArray();
-        }
     }
 
     public class Component : Object
@@ -70,19 +45,9 @@ namespace UnityEngine
         public string tag { get { return _Go.tag; } set { _Go.tag = value; } }
         public bool CompareTag(string tag) { return _Go.CompareTag(tag); }
 
-        public Component GetComponent(Type type) { return _Go.GetComponent(type); }
-        public Component GetComponent(string type) { return _Go.GetComponent(type); }
         public T GetComponent<T>() { return _Go.GetComponent<T>(); }
-        public Component[] GetComponents(Type type) { return _Go.GetComponents(type); }
         public T[] GetComponents<T>() { return _Go.GetComponents<T>(); }
-        public void GetComponents<T>(List<T> results) { _Go.GetComponents(results); }
         public T GetComponentInChildren<T>() { return _Go.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return _Go.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return _Go.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return _Go.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return _Go.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName) { _Go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { _Go.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -100,22 +65,9 @@ namespace UnityEngine
     {
 
 
-        public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Host.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return Host.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            object r = value == null ? Host.CallMethod(this, methodName) : Host.CallMethod(this, methodName, value);
-            return r is IEnumerator e ? Host.StartCoroutine(this, e, methodName) : null;
-        }
-        public void StopCoroutine(Coroutine routine) { Host.StopCoroutines(this, c => c == routine); }
-        public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(this, c => c._Stack.Count > 0 && c._Root == routine); }
-        public void StopCoroutine(string methodName) { Host.StopCoroutines(this, c => c._Method == methodName); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
     }
 }

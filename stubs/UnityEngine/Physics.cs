@@ -6,9 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-    public enum QueryTriggerInteraction { Ignore = 1 }
-
     public class Collider : Component
     {
         public bool enabled = true;
@@ -36,17 +33,13 @@ namespace UnityEngine
     public class CharacterController : CapsuleCollider
     {
         public float slopeLimit = 45f, stepOffset = 0.3f, skinWidth = 0.08f, minMoveDistance = 0.001f;
-        public Vector3 velocity { get; private set; }
-        public CollisionFlags collisionFlags { get; private set; }
         /// <summary>Adds the motion to the position; a fall stops skinWidth above the first collider below the feet.</summary>
-        public CollisionFlags Move(Vector3 motion)
+        public void Move(Vector3 motion)
         {
             RaycastHit hit;
             if (motion.y < 0f && Physics.Raycast(transform.TransformPoint(center - Vector3.up * height * 0.5f), Vector3.down, out hit))
                 motion.y = Math.Max(motion.y, skinWidth - hit.distance);
             transform.position += motion;
-            velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
-            return collisionFlags = CollisionFlags.None;
         }
     }
 
@@ -54,43 +47,24 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public bool isKinematic, freezeRotation;
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
     }
 
     public class ControllerColliderHit
     {
-        public CharacterController controller { get; internal set; }
         public Collider collider { get; internal set; }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
-        public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
         public Vector3 moveDirection { get; internal set; }
     }
 
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-    }
     public struct RaycastHit
     {
-        public Vector3 point, normal;
+        public Vector3 point;
         public float distance;
         public Collider collider;
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
     public static class Physics
     {
-        public const int AllLayers = -1;
-        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
-
         /// <summary>The enabled colliders of active objects on the masked layers that the sphere touches.</summary>
-        public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
         {
             List<Collider> hits = new List<Collider>();
@@ -102,7 +76,6 @@ namespace UnityEngine
             }
             return hits.ToArray();
         }
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask, QueryTriggerInteraction q) { return OverlapSphere(position, radius, layerMask); }
 
         /// <summary>The nearest enabled collider of an active object on the ray, reached by stepping each collider's
         /// own distance; a collider the ray starts in or on (a controller's own) is skipped.</summary>

@@ -7,8 +7,7 @@ namespace XLua
 {
     public enum GenFlag
     {
-        No = 0,
-        GCOptimize = 1
+        No = 0
     }
 
     [AttributeUsage(AttributeTargets.All, AllowMultiple = false)]

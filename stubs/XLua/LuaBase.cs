@@ -42,11 +42,6 @@ namespace XLua
             luaEnv.Call(luaEnv.SetRef, new object[] { this, key, value }, typeof(object));
         }
 
-        public void Get<TKey, TValue>(TKey key, out TValue value)
-        {
-            value = (TValue)luaEnv.Call(luaEnv.GetRef, new object[] { this, key }, typeof(TValue))[0];
-        }
-
         public T GetInPath<T>(string path)
         {
             return (T)luaEnv.Call(luaEnv.GetPathRef, new object[] { this, path }, typeof(T))[0];

@@ -109,7 +109,7 @@ end
 table.insert(package.searchers, 1, loader)
 
 return { wrap = wrap, mkmeta = mkmeta, mkclass = mkclass, getpath = getpath,
-    get = function(t, k) return t[k] end, set = function(t, k, v) t[k] = v end }
+    set = function(t, k, v) t[k] = v end }
 ";
         static readonly Dictionary<string, Type> _Types = new Dictionary<string, Type>();
         static bool _ReferencesLoaded;
@@ -117,7 +117,7 @@ return { wrap = wrap, mkmeta = mkmeta, mkclass = mkclass, getpath = getpath,
         internal readonly KLua L;
         internal readonly ObjectTranslator translator;
         internal bool Disposed;
-        internal readonly int GetPathRef, GetRef, SetRef;
+        internal readonly int GetPathRef, SetRef;
         readonly List<CustomLoader> _Loaders = new List<CustomLoader>();
 
         public LuaTable Global { get; private set; }
@@ -157,7 +157,6 @@ return { wrap = wrap, mkmeta = mkmeta, mkclass = mkclass, getpath = getpath,
             translator.MakeMetaRef = FieldRef("mkmeta");
             translator.MakeClassRef = FieldRef("mkclass");
             GetPathRef = FieldRef("getpath");
-            GetRef = FieldRef("get");
             SetRef = FieldRef("set");
             L.Pop(1);
 
