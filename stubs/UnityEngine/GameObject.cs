@@ -83,24 +83,24 @@ namespace UnityEngine
         public T[] GetComponents<T>() { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c); }
         public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
 
-        void Collect<T>(List<T> list, bool includeInactive, bool firstOnly)
+        void Collect<T>(List<T> list, bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy) return;
             foreach (Component c in Live())
             {
-                if (c is T t) { list.Add(t); if (firstOnly) return; }
+                if (c is T t) { list.Add(t); return; }
             }
             foreach (Transform child in _Transform._Children.ToArray())
             {
-                child.gameObject.Collect(list, includeInactive, firstOnly);
-                if (firstOnly && list.Count > 0) return;
+                child.gameObject.Collect(list, includeInactive);
+                if (list.Count > 0) return;
             }
         }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
-            Collect(list, includeInactive, true);
+            Collect(list, includeInactive);
             return list.Count > 0 ? list[0] : default(T);
         }
 

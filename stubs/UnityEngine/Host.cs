@@ -20,7 +20,7 @@ namespace UnityEngine
         static readonly List<Component> _Behaviours = new List<Component>();
         static readonly List<Coroutine> _Coroutines = new List<Coroutine>();
         static readonly List<AsyncOperation> _Pending = new List<AsyncOperation>();
-        static readonly List<(Object obj, float due)> _Destroys = new List<(Object, float)>();
+        static readonly List<Object> _Destroys = new List<Object>();
         sealed class InvokeEntry { public MonoBehaviour Target; public string Method; public float Due, Repeat; }
         static readonly List<InvokeEntry> _Invokes = new List<InvokeEntry>();
         static readonly Dictionary<(Type, string, int), MethodInfo> _Methods = new Dictionary<(Type, string, int), MethodInfo>();
@@ -110,8 +110,9 @@ namespace UnityEngine
             Each("OnGUI");
             GUILayout._Clicked = null;
             RunCoroutines(true);
-            foreach (var d in _Destroys.ToArray())
-                if (d.due <= Time.time) { _Destroys.Remove(d); DestroyNow(d.obj); }
+            Object[] destroys = _Destroys.ToArray();
+            _Destroys.Clear();
+            foreach (Object d in destroys) DestroyNow(d);
             if (QuitRequested && !_QuitSent) { _QuitSent = true; Each("OnApplicationQuit"); }
             Input.EndFrame();
             Time.EndFrame(FrameTime);
@@ -188,10 +189,10 @@ namespace UnityEngine
             foreach (Transform t in go.transform._Children.ToArray()) Tree(t.gameObject, list);
         }
 
-        internal static void ScheduleDestroy(Object obj, float t)
+        internal static void ScheduleDestroy(Object obj)
         {
             if (obj is null) return;
-            _Destroys.Add((obj, Time.time + t));
+            _Destroys.Add(obj);
         }
         internal static void DestroyNow(Object obj)
         {

@@ -27,7 +27,7 @@ namespace UnityEngine
         public override int GetHashCode() { return _Id; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        public static void Destroy(Object obj) { Host.ScheduleDestroy(obj, 0f); }
+        public static void Destroy(Object obj) { Host.ScheduleDestroy(obj); }
         public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Host.Clone(original, parent, false, position, rotation); }
