@@ -155,6 +155,15 @@ namespace Game.Tests
             Assert.Same(campCom, removed);
             Assert.Equal(new[] { "+" + N<CampComponent>(), "-" + N<DestroyComponent>(), "+" + N<DestroyComponent>(), "-" + N<CampComponent>() }, events);
 
+            // A replaced component: the added event carries the new one, the removed the old one.
+            IEntity member = Make(ctx, typeof(CampComponent));
+            IComponent was = (IComponent)member.GetComponent(N<CampComponent>()), added = null;
+            IComponent now = (IComponent)ctx.CreateEntity().AddComponent(typeof(CampComponent));
+            g.OnEntityAdded += (s, a) => added = a.Component;
+            g.UpdateEntity(member, N<CampComponent>(), was, now);
+            Assert.Same(now, added);
+            Assert.Same(was, removed);
+
             // An observer only of additions keeps what it collected until cleared.
             observer.Deactivate();
             var keeper = ((Group)g).CreateObserver(GroupEventType.None);
@@ -286,13 +295,21 @@ namespace Game.Tests
 
             IVariable name = vars.DeclareVariable("name", "ab").Add("c");
             Assert.Equal("abc", name.String);
-            name.Subtract("c");                   // no string subtraction: error, value becomes null
+            int notices = seen.Count;
+            vars.Bind("name", (id, oldV, newV) => seen.Add(id + ":" + oldV + "->" + newV));
+            name.Subtract("c");                   // no string subtraction: error, value kept
             Assert.True(Logged(LogType.Error, "FuncName=Subtract Wrong:Value Type's Opterator not exist"));
-            Assert.Null(name.Value);
+            Assert.Equal("abc", name.Value);
+            Assert.Equal(notices, seen.Count);
 
             IVariable speed = vars.DeclareVariable("speed", 1.5f).Add(1);
             Assert.True(Logged(LogType.Error, "FuncName=Add Wrong:Local Type=Single, Value Type=Int32"));
-            Assert.Null(speed.Value);
+            Assert.Equal(1.5f, speed.Value);
+
+            IVariable unset = vars.DeclareVariable("unset", null);
+            unset.Int = 4;                        // declared null: a warning, then stored
+            Assert.True(Logged(LogType.Warning, "SetInt Wrong:Local Type=, Value Type=Int32 Id=unset"));
+            Assert.Equal(4, unset.Int);
 
             Assert.Same(hp, vars.DeclareVariable("hp", 99));
             Assert.True(Logged(LogType.Warning, "vId:hp is already exist"));
@@ -403,18 +420,27 @@ namespace Game.Tests
             var log = new List<string>();
             var mgr = new FSMManager();
             IFSM fsm = mgr.CreateFSM(new Idle(log) { Next = typeof(Run) }, new Run(log));
-            Assert.True(mgr.IsHasFSM(typeof(FSM)));
+            Assert.True(mgr.IsHasFSM(typeof(Idle)));
+            // A second FSM is keyed by its own first state; the same first state again is refused.
+            Assert.NotNull(mgr.CreateFSM(new Run(new List<string>())));
+            Assert.Null(mgr.CreateFSM(new Idle(new List<string>())));
+            Assert.True(Logged(LogType.Exception, "is already exist."));
+            Assert.Equal(2, mgr.FSMCount);
+            mgr.DestoryFSM(typeof(Run));
             fsm.Start(typeof(Idle));
             mgr.Update(0.5f, 0.5f);
             mgr.Update(0.25f, 0.25f);
             Assert.IsType<Run>(fsm.CurrentState);
             Assert.IsType<Idle>(fsm.LastState);
             Assert.Equal(0.75f, fsm.CurrentStateTime);
-            mgr.DestoryFSM(typeof(FSM));
+            mgr.DestoryFSM(typeof(Idle));
             Assert.Equal(0, mgr.FSMCount);
             Assert.Equal(new[] { "Idle.init", "Run.init", "Idle.enter", "Idle.update", "Idle.exit", "Run.enter", "Run.update", "Run.exit", "Idle.destroy", "Run.destroy" }, log);
 
             Assert.Null(new FSMManager().CreateFSM(new Idle(log), new Idle(log)));
+            TypeNamePair key = new TypeNamePair(typeof(Idle));
+            Assert.False(key == null);
+            Assert.True(null != key);
             Assert.True(Logged(LogType.Exception, "[Printer]FSM:FSM state:Idle is already exist."));
 
             fsm = new FSMManager().CreateFSM(new Idle(log));

@@ -315,12 +315,15 @@ namespace Game.Tests
         {
             GameContext.Instance.Root = new GameObject("Main");
             LineRenderCreator.CreateOne(Vector3.zero, new Vector3(0f, 0f, 30f), 100f);
-            LineRenderCreator.CreateOne(Vector3.zero, new Vector3(0f, 0f, 3f), 100f);
             Transform root = GameContext.Instance.Root.transform;
-            Assert.Equal(2, root.childCount);
-            LineRenderer far = root.GetChild(0).GetComponent<LineRenderer>(), near = root.GetChild(1).GetComponent<LineRenderer>();
+            LineRenderer far = root.GetChild(0).GetComponent<LineRenderer>();
             Near(new Vector3(0f, 0f, 30f), far.GetPosition(1));
             Assert.Equal(0.05f, far.endWidth, 4);     // 0.3 clamped
+            // A new line takes the place of the one before.
+            LineRenderCreator.CreateOne(Vector3.zero, new Vector3(0f, 0f, 3f), 100f);
+            Host.Frame();
+            Assert.Equal(1, root.childCount);
+            LineRenderer near = root.GetChild(0).GetComponent<LineRenderer>();
             Assert.Equal(0.03f, near.endWidth, 4);
             Assert.Equal(0.02f, near.startWidth, 4);
 

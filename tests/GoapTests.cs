@@ -422,7 +422,7 @@ namespace Game.Tests
             }
             s.Brain.Release();
 
-            // Cruise: done only near its area; performing runs to a point around the soldier.
+            // Cruise: done only near its area; performing runs to a point around that area.
             var area = new GameObject("Area");
             area.transform.position = go.transform.position + new Vector3(0, 0, 10);
             bb.AddData(AICond.Data.CruiseAreaTransform, area.transform);
@@ -431,7 +431,8 @@ namespace Game.Tests
             area.transform.position = go.transform.position + new Vector3(0, 0, 3);
             cruise.CheckPrecondition(go, bb);
             Assert.True(world[AICond.IsCruiseDone]);
-            Vector3 at = go.transform.position;
+            area.transform.position = go.transform.position + new Vector3(0, 0, 10);
+            Vector3 at = area.transform.position;
             Assert.True(cruise.Perform(go, bb) && cruise.IsHadDone());
             Assert.InRange(nav.destination.x - at.x, -4f, 4f);
             Assert.InRange(nav.destination.z - at.z, -4f, 4f);

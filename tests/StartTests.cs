@@ -74,12 +74,28 @@ namespace Game.Tests
         [Fact]
         public void Console_CapturesLogsToFileAndHtml()
         {
+            // With no log yet, paging and following have no page to go to.
+            MyConsole empty = new GameObject("Console").AddComponent<MyConsole>();
+            empty.Visible = true;
+            foreach (string button in new[] { "下页", "跟随" })
+            {
+                Host.Click(button);
+                Host.Frame();
+            }
+            Assert.Empty(_Exceptions);
+            GameObject.Destroy(empty.gameObject);
+
             Boot();
             Entry.Inst.IsOpenDebugView = true;
+            // Logs of one frame all reach the file, in the order they came.
             Debug.LogWarning("<b>hp</b> low");
+            Debug.Log("hp 2");
             Host.Frame();
             using (var reader = new StreamReader(new FileStream(MyConsole._OutLogPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-                Assert.Contains("hp</b> low", reader.ReadToEnd());
+            {
+                string text = reader.ReadToEnd();
+                Assert.InRange(text.IndexOf("hp</b> low"), 0, text.IndexOf("hp 2"));
+            }
             // The window pages the logs as they arrive, across several page boundaries.
             for (int i = 0; i < 45; i++)
             {
@@ -109,7 +125,7 @@ namespace Game.Tests
         {
             Boot();
             LoadingPanel panel = LoadingPanel.Inst;
-            panel.LoadingAt(50, 1);
+            panel.LoadingAt(50);
             float first = Progress();
             panel.LoadingAt(20, 1);
             Assert.Equal(first, Progress());
@@ -206,6 +222,25 @@ namespace Game.Tests
             Host.Frames(4);
             Assert.DoesNotContain("kept", File.ReadAllText(marker));
             Assert.Empty(_Exceptions);
+
+            // A package without its files list is found out, and nothing is extracted.
+            string pkg = Path.Combine(_Sandbox, "pkg", "StreamingAssets");
+            Directory.CreateDirectory(pkg);
+            foreach (string f in Directory.GetFiles(Application.streamingAssetsPath))
+                if (Path.GetFileName(f) != "files.txt") File.Copy(f, Path.Combine(pkg, Path.GetFileName(f)));
+            File.Delete(marker);
+            Host.DataPath = Path.GetDirectoryName(pkg);
+            try
+            {
+                Assist.BuildMainObject(new GameObject("Main4"));
+                Host.Frames(4);
+                Assert.Contains("安卓平台:资源文件不存在，无法运行", _Exceptions);
+                Assert.False(File.Exists(marker));
+            }
+            finally
+            {
+                Host.DataPath = null;
+            }
         }
 
         [Fact]
@@ -281,6 +316,9 @@ namespace Game.Tests
                 Assert.Equal(a + "/x.bytes", LuaHelper.FindFile("x"));
                 Assert.Equal(string.Empty, LuaHelper.FindFile(string.Empty));
                 Assert.Null(LuaHelper.FindFile("nowhere"));
+                // On Android each path is a request, found only once it is done without error.
+                Host.Platform = RuntimePlatform.Android;
+                Assert.Equal(a + "/x.bytes", LuaHelper.FindFile("x"));
                 Assert.Contains("no file '" + a + "/ui/main'", LuaHelper.FindFileError("ui/main.lua"));
                 Assert.Contains("in lua_ui.unity3d", LuaHelper.FindFileError("ui/main.lua"));
 
@@ -289,6 +327,7 @@ namespace Game.Tests
             }
             finally
             {
+                Host.Platform = RuntimePlatform.LinuxPlayer;
                 LuaHelper.Dispose();
             }
         }

@@ -55,9 +55,11 @@ namespace Scripts
             m_NavMeshAgent.enabled = true;
 
             Transform m_CruiseArea = (Transform)bb.GetData(AICond.Data.CruiseAreaTransform);
-            // The value read from the blackboard is replaced by the agent's own transform, so the
-            // point is picked around the soldier.
-            m_CruiseArea = this.transform;
+            // With no cruise area on the blackboard the point is picked around the soldier.
+            if (m_CruiseArea == null)
+            {
+                m_CruiseArea = this.transform;
+            }
 
             TargetPosition = m_CruiseArea.position;
 

@@ -21,8 +21,10 @@ namespace Scripts
     /// <param name="range"></param>
     public static void CreateOne(Vector3 start, Vector3 end, float range)//设置特效生成位置  
     {
-        // Every call makes a new object and adds it to a static list; none are reused or removed
-        // here.
+        // Every call makes a new object and adds it to a static list, after destroying the lines
+        // made before it, so only the newest line stays.
+        foreach (LineRenderer old in _ListLineRenderObject) GameObject.Destroy(old.gameObject);
+        _ListLineRenderObject.Clear();
         GameObject go = new GameObject(); //创建游戏物体  
         LineRenderer lineRenderer = go.AddComponent<LineRenderer>();//添加组件  
         lineRenderer.SetPosition(0, start);//头  end射线命中的点

@@ -48,7 +48,7 @@ namespace Scripts {
            
         }
 
-        public void LoadingAt(float progess,int fCount=0,string path="ss") {
+        public void LoadingAt(float progess,int fCount=1,string path="ss") {
             float gap = 100f / fCount;
             float pGap = packNum / fCount;
             float cur = v[fCount - 1];

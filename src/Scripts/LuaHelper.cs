@@ -113,14 +113,18 @@ namespace Scripts
 
             for (int i = 0; i < searchPaths.Count; ++i) {
                 path = searchPaths[i].Replace("?", fileName);
-                // On Android and WebGL the path is read as a URL through WWW, and a request with
-                // no error yet counts as found. Other platforms check the file system.
+                // On Android and WebGL the path is read as a URL through WWW, waiting until the
+                // request is done; one with no error counts as found. Other platforms check the
+                // file system.
                 if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.WebGLPlayer) {
-                    WWW req = new WWW(path);
-                    if (!string.IsNullOrEmpty(req.error))
-                        ScriptLog.Inst.Log("LuaHelper FindFile req.Error={0}", req.error);
-                    else
-                        return path;
+                    using (WWW req = new WWW(path)) {
+                        while (!req.isDone)
+                            System.Threading.Thread.Sleep(10);
+                        if (!string.IsNullOrEmpty(req.error))
+                            ScriptLog.Inst.Log("LuaHelper FindFile req.Error={0}", req.error);
+                        else
+                            return path;
+                    }
                 } else if (File.Exists(path))
                     return path;
             }
@@ -131,11 +135,14 @@ namespace Scripts
             for (int i = 0; i < searchPaths.Count; ++i) {
                 path = searchPaths[i].Replace("?", fileNameFull);
                 if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.WebGLPlayer) {
-                    WWW req = new WWW(path);
-                    if (!string.IsNullOrEmpty(req.error))
-                        ScriptLog.Inst.Log("LuaHelper FindFile req.Error={0}", req.error);
-                    else
-                        return path;
+                    using (WWW req = new WWW(path)) {
+                        while (!req.isDone)
+                            System.Threading.Thread.Sleep(10);
+                        if (!string.IsNullOrEmpty(req.error))
+                            ScriptLog.Inst.Log("LuaHelper FindFile req.Error={0}", req.error);
+                        else
+                            return path;
+                    }
                 } else if (File.Exists(path))
                     return path;
             }
@@ -173,6 +180,7 @@ namespace Scripts
                 while (!req.isDone);
                 if (string.IsNullOrEmpty(req.error))
                     buffer = req.bytes;
+                req.Dispose();
             } else if (!string.IsNullOrEmpty(path) && File.Exists(path)) {
                 buffer = File.ReadAllBytes(path);
             }

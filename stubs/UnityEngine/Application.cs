@@ -34,8 +34,14 @@ namespace UnityEngine
     /// <summary>A portrait phone by default.</summary>
     public static class Screen
     {
-        public static int width { get; set; } = 1080;
-        public static int height { get; set; } = 1920;
+        static int _Width = 1080, _Height = 1920;
+        public static int width { get { return Read(_Width); } set { _Width = value; } }
+        public static int height { get { return Read(_Height); } set { _Height = value; } }
+        static int Read(int value)
+        {
+            if (Host.Constructing) throw new InvalidOperationException("The screen size cannot be read in a component's constructor; read it in Awake or Start.");
+            return value;
+        }
         public static int sleepTimeout { get; set; }
     }
 

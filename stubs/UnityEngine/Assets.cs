@@ -104,21 +104,31 @@ namespace UnityEngine
     }
 
     /// <summary>Reads a local path or file:// URL at once; a missing file (or any other URL) gives a non-empty error.</summary>
+    /// <summary>A request is not done when made: the file is read the first time isDone is asked, and
+    /// error and bytes are empty until then.</summary>
     public class WWW : CustomYieldInstruction, IDisposable
     {
+        readonly string _Url;
+        bool _Done;
         byte[] _Bytes;
-        public WWW(string url)
-        {
-            string path = url.StartsWith("file://") ? url.Substring(7) : url;
-            try
-            {
-                if (path.Contains("://")) error = "Unsupported URL: " + url;
-                else _Bytes = File.ReadAllBytes(path);
-            }
-            catch (Exception e) { error = e.Message; }
-        }
+        public WWW(string url) { _Url = url; }
         public string error { get; private set; }
-        public bool isDone { get { return true; } }
+        public bool isDone
+        {
+            get
+            {
+                if (_Done) return true;
+                _Done = true;
+                string path = _Url.StartsWith("file://") ? _Url.Substring(7) : _Url;
+                try
+                {
+                    if (path.Contains("://")) error = "Unsupported URL: " + _Url;
+                    else _Bytes = File.ReadAllBytes(path);
+                }
+                catch (Exception e) { error = e.Message; }
+                return true;
+            }
+        }
         public byte[] bytes { get { return _Bytes ?? new byte[0]; } }
         public override bool keepWaiting { get { return !isDone; } }
         public void Dispose() { }

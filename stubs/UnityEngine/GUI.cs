@@ -75,6 +75,8 @@ namespace UnityEngine
         public const int LINES = 1;
         public static bool wireframe;
         public static void LoadOrtho() { }
+        public static void PushMatrix() { }
+        public static void PopMatrix() { }
         public static void Begin(int mode) { }
         public static void End() { }
         public static void Color(Color c) { }

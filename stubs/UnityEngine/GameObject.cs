@@ -48,7 +48,7 @@ namespace UnityEngine
                 Debug.LogError("AddComponent failed: cannot add " + componentType.FullName + " to " + name);
                 return null;
             }
-            Component c = (Component)Activator.CreateInstance(componentType, true);
+            Component c = Host.Construct(componentType);
             c._Go = this;
             _Components.Add(c);
             Host.Added(c);

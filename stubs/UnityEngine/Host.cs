@@ -49,6 +49,8 @@ namespace UnityEngine
         public static RuntimePlatform Platform { get; set; } =
             Environment.GetEnvironmentVariable("UNITY_PLATFORM") == "Android" ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer;
         public static float FrameTime { get; set; } = 1f / 60f;
+        /// <summary>Set while a component's constructor runs, where Unity forbids reading the screen size.</summary>
+        internal static bool Constructing { get; private set; }
         public static bool QuitRequested { get; internal set; }
 
         /// <summary>The first ancestor holding src/Assets of the program's folder, else of the current
@@ -59,6 +61,13 @@ namespace UnityEngine
                 for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
                     if (Directory.Exists(Path.Combine(d.FullName, "src", "Assets"))) return d.FullName;
             return Directory.GetCurrentDirectory();
+        }
+
+        internal static Component Construct(Type type)
+        {
+            Constructing = true;
+            try { return (Component)Activator.CreateInstance(type, true); }
+            finally { Constructing = false; }
         }
 
         /// <summary>Destroys every object at once and clears invokes, coroutines, async operations, input, time and quit.</summary>
@@ -370,7 +379,7 @@ namespace UnityEngine
             foreach (Component c in src.Live())
             {
                 if (c is Transform) continue;
-                Component n = (Component)Activator.CreateInstance(c.GetType(), true);
+                Component n = Construct(c.GetType());
                 n._Go = go;
                 go._Components.Add(n);
                 if (n is MonoBehaviour || n is AI.NavMeshAgent) _Behaviours.Add(n);

@@ -5,7 +5,8 @@ using GameMain.ECS.Common;
 namespace GameMain.ECS
 {
     /// <summary>
-    /// FSMs are keyed by the TypeNamePair of the FSM's runtime type.
+    /// FSMs are keyed by the TypeNamePair of their first state's type; IsHasFSM and DestoryFSM take
+    /// that type.
     /// </summary>
     public class FSMManager : Node, IFSMManager
     {
@@ -27,11 +28,18 @@ namespace GameMain.ECS
         }
         public IFSM CreateFSM(params IFSMState[] states)
         {
-            // Returns null for no states or a duplicate state type. Each state's OnInit runs right
-            // after it is added, so earlier states are already initialized when a duplicate
-            // aborts.
+            // Returns null for no states, a first state type already keying an FSM, or a duplicate
+            // state type. Each state's OnInit runs right after it is added, so earlier states are
+            // already initialized when a duplicate aborts.
             if (states == null || states.Length < 1)
             {
+                return null;
+            }
+
+            TypeNamePair ftnp = new TypeNamePair(states[0].StateType);
+            if (_DictFSM.ContainsKey(ftnp))
+            {
+                Printer.sException("FSM:{0} is already exist.", ftnp);
                 return null;
             }
 
@@ -46,8 +54,6 @@ namespace GameMain.ECS
                 state.OnInit(fsm);
             }
 
-            TypeNamePair ftnp = new TypeNamePair(fsm.GetType());
-            // Dictionary.Add throws if an FSM with the same type key is already registered.
             _DictFSM.Add(ftnp, fsm);
             return fsm;
 

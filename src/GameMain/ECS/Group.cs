@@ -123,8 +123,8 @@ namespace GameMain.ECS
             // removed, updated.
             if (_Entities.Contains(e))
             {
-                if (_OnEntityAdded != null) _OnEntityAdded(this, GroupChangedEvtArgs.Create(this, e, comType, previousComponent));
-                if (_OnEntityRemoved != null) _OnEntityRemoved(this, GroupChangedEvtArgs.Create(this, e, comType, newComponent));
+                if (_OnEntityAdded != null) _OnEntityAdded(this, GroupChangedEvtArgs.Create(this, e, comType, newComponent));
+                if (_OnEntityRemoved != null) _OnEntityRemoved(this, GroupChangedEvtArgs.Create(this, e, comType, previousComponent));
                 if (_OnEntityUpdated != null) _OnEntityUpdated(this, GroupUpdatedEvtArgs.Create(this, e, comType, previousComponent, newComponent));
             }
         }

@@ -43,7 +43,7 @@ namespace GameMain.ECS {
         public int maxLogs = 2000;
         private readonly List<Log> _ListLogs = new List<Log>();
 
-        private readonly Stack<Log> _StackWriteLogs = new Stack<Log>();
+        private readonly Queue<Log> _QueueWriteLogs = new Queue<Log>();
         // ------- 窗口边距
         // margin for window displayed on the screen
         const int margin = 20;
@@ -59,11 +59,11 @@ namespace GameMain.ECS {
 
         // 窗口标题的高度
         private readonly Rect titleBarRect = new Rect (0, 0, 10000, 50);
-        // 默认窗口大小
-        private readonly Rect resetWindowRect = new Rect (20, 20, Screen.width - 40, Screen.height - 40);
+        // 默认窗口大小 (set in Awake: the screen size cannot be read in a component's constructor)
+        private Rect resetWindowRect;
 
         // 当前窗口的大小（可以拖拽修改）
-        private Rect windowRect = new Rect (20, 20, Screen.width - 40, Screen.height - 40);
+        private Rect windowRect;
 
         public readonly int WinFontSize = 26;
         public readonly int BtnFontSize = 29;
@@ -127,16 +127,16 @@ namespace GameMain.ECS {
         }
 
         private  void Awake() {
+            resetWindowRect = windowRect = new Rect (20, 20, Screen.width - 40, Screen.height - 40);
             ECSLog.Inst.Log($"MyConsole Awake()");
         }
 
         private void LateUpdate () {
             if (!IsOutput)
                 return;
-            // Writes at most one pending log per frame, and pops from a stack, so when several
-            // logs arrive together the newest is written first.
-            if (_StackWriteLogs.Count > 0) {
-                var log = _StackWriteLogs.Pop ();
+            // Writes every pending log, oldest first.
+            while (_QueueWriteLogs.Count > 0) {
+                var log = _QueueWriteLogs.Dequeue ();
                 _Writer.WriteLine (log.message);
                 _Writer.WriteLine (log.stackTrace);
                 _Writer.Flush ();
@@ -158,7 +158,7 @@ namespace GameMain.ECS {
             _ListLogs.Add (log);
             // The same entry goes both to the on-screen list and to the file queue; trimming only
             // touches the list.
-            _StackWriteLogs.Push (log);
+            _QueueWriteLogs.Enqueue (log);
             _TrimExcessLogs ();
         }
 
@@ -298,13 +298,13 @@ namespace GameMain.ECS {
             {
                 IsOpenStackTrace = !IsOpenStackTrace;
             }
-            if (GUILayout.Button(_BtnLastPage, btnStyle))
+            if (GUILayout.Button(_BtnLastPage, btnStyle) && _CurrentTotalPage.x > 0)
             {
-                // Wraps around: going back from the first page lands on the last. With no logs x
-                // is 0 and the modulo divides by zero.
+                // Wraps around: going back from the first page lands on the last. With no logs
+                // there is no page to move to.
                 _CurrentPageIndex = (_CurrentPageIndex - 1 + _CurrentTotalPage.x) % _CurrentTotalPage.x;
             }
-            if (GUILayout.Button(_BtnNextPage, btnStyle))
+            if (GUILayout.Button(_BtnNextPage, btnStyle) && _CurrentTotalPage.x > 0)
             {
                 _CurrentPageIndex = (_CurrentPageIndex + 1 + _CurrentTotalPage.x) % _CurrentTotalPage.x;
             }
@@ -312,7 +312,7 @@ namespace GameMain.ECS {
             {
                 _CurrentPageIndex = 0;
             }
-            if (GUILayout.Button(_BtnEndPage, btnStyle))
+            if (GUILayout.Button(_BtnEndPage, btnStyle) && _CurrentTotalPage.x > 0)
             {
                 _CurrentPageIndex = (-1 + _CurrentTotalPage.x) % _CurrentTotalPage.x;
             }
@@ -335,7 +335,7 @@ namespace GameMain.ECS {
             }
             
             // While following, the last page is reselected every frame, overriding manual paging.
-            if (_IsFollowBottom)
+            if (_IsFollowBottom && _CurrentTotalPage.x > 0)
             {
                 _CurrentPageIndex = (-1 + _CurrentTotalPage.x) % _CurrentTotalPage.x;
             }
@@ -350,7 +350,7 @@ namespace GameMain.ECS {
             _WinStyle = new GUIStyle (GUI.skin.window);
             _WinStyle.fontSize = WinFontSize;
             // The fixed window id keeps the same window across repaints.
-            GUILayout.Window (123456, windowRect, _DrawConsoleWindow, windowTitle, _WinStyle);
+            windowRect = GUILayout.Window (123456, windowRect, _DrawConsoleWindow, windowTitle, _WinStyle);
         }
 
         public string GetHtmlForLog () {

@@ -8,34 +8,36 @@ namespace GameMain.ECS
         public Material Material;
 
         /// <summary>
-        /// Does nothing without a material, but callers still emit vertices and call _End
-        /// afterwards.
+        /// Returns false without a material, and the caller then draws nothing.
         /// </summary>
-        private void _Begin(Color color) {
+        private bool _Begin(Color color) {
             if (Material == null) {
-                return;
+                return false;
             }
             
+            Material.SetColor("_Color", color);
             Material.SetPass(0);
 
             // LoadOrtho maps 0..1 to the screen, so pixel coordinates are divided by screen width
             // and height.
+            GL.PushMatrix();
             GL.LoadOrtho();
             GL.wireframe = true;
-            GL.Color(new Color(255 / 255.0f, 255 / 255.0f, 0 / 255.0f, 204 / 255.0f));
+            GL.Color(color);
             // GL.LINES takes vertex pairs, so each edge is given by its two endpoints.
             GL.Begin(GL.LINES);
-            Material.SetColor("_Color", color);
+            return true;
         }
 
         private void _End() { 
             GL.End();
+            GL.PopMatrix();
             GL.wireframe = false;
         }
         // 绘制矩形
         public void DrawRect(Rect rect, Color color)
         {
-            _Begin(color);
+            if (!_Begin(color)) return;
             // 再画出矩形
             GL.Vertex3(rect.xMin / Screen.width, rect.yMin / Screen.height, 0);
             GL.Vertex3(rect.xMin / Screen.width, rect.yMax / Screen.height, 0);
@@ -51,7 +53,7 @@ namespace GameMain.ECS
         // 绘制椭圆
         public void DrawScreenEllipse(Vector2 center, float xRadius, float yRadius, Color color, int smooth = 50)
         {
-            _Begin(color);
+            if (!_Begin(color)) return;
             for (int i = 0 ; i < smooth ; ++i)
             {
                 // j wraps to 0 on the last step so the final segment closes the ellipse; smooth

@@ -72,7 +72,7 @@ namespace GameMain.ECS
 
         public bool Equals(TypeNamePair value)
         {
-            return (m_Type == value.m_Type) && (m_Name == value.m_Name);
+            return !ReferenceEquals(value, null) && (m_Type == value.m_Type) && (m_Name == value.m_Name);
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace GameMain.ECS
         /// <returns>两个值是否相等。</returns>
         public static bool operator ==(TypeNamePair a, TypeNamePair b)
         {
-            return a.Equals(b);
+            return ReferenceEquals(a, null) ? ReferenceEquals(b, null) : a.Equals(b);
         }
 
         /// <summary>

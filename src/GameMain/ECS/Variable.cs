@@ -101,11 +101,11 @@ namespace GameMain.ECS
 
             set
             {
-                // A type mismatch is only logged, and the value is stored anyway. A null _Type
-                // throws here, because _Type.Name is read for the message.
+                // A type mismatch is only logged, and the value is stored anyway; a variable
+                // declared null logs an empty local type.
                 if (_Type != value.GetType())
                 {
-                    ECSLog.Inst.Warn("SetInt Wrong:Local Type={0}, Value Type={1} Id={2}", _Type.Name, value.GetType().Name, _Id);
+                    ECSLog.Inst.Warn("SetInt Wrong:Local Type={0}, Value Type={1} Id={2}", _Type?.Name, value.GetType().Name, _Id);
                 }
 
                 Value = value;
@@ -128,7 +128,7 @@ namespace GameMain.ECS
             {
                 if (_Type != value.GetType())
                 {
-                    ECSLog.Inst.Warn("SetFloat Wrong:Local Type={0}, Value Type={1} Id={2}", _Type.Name, value.GetType().Name, _Id);
+                    ECSLog.Inst.Warn("SetFloat Wrong:Local Type={0}, Value Type={1} Id={2}", _Type?.Name, value.GetType().Name, _Id);
                 }
 
                 Value = value;
@@ -151,7 +151,7 @@ namespace GameMain.ECS
             {
                 if (_Type != value.GetType())
                 {
-                    ECSLog.Inst.Warn("SetDouble Wrong:Local Type={0}, Value Type={1} Id={2}", _Type.Name, value.GetType().Name, _Id);
+                    ECSLog.Inst.Warn("SetDouble Wrong:Local Type={0}, Value Type={1} Id={2}", _Type?.Name, value.GetType().Name, _Id);
                 }
 
                 Value = value;
@@ -174,7 +174,7 @@ namespace GameMain.ECS
             {
                 if (_Type != value.GetType())
                 {
-                    ECSLog.Inst.Warn("SetLong Wrong:Local Type={0}, Value Type={1} Id={2}", _Type.Name, value.GetType().Name, _Id);
+                    ECSLog.Inst.Warn("SetLong Wrong:Local Type={0}, Value Type={1} Id={2}", _Type?.Name, value.GetType().Name, _Id);
                 }
 
                 Value = value;
@@ -197,7 +197,7 @@ namespace GameMain.ECS
             {
                 if (_Type != value.GetType())
                 {
-                    ECSLog.Inst.Warn("SetBool Wrong:Local Type={0}, Value Type={1} Id={2}", _Type.Name, value.GetType().Name, _Id);
+                    ECSLog.Inst.Warn("SetBool Wrong:Local Type={0}, Value Type={1} Id={2}", _Type?.Name, value.GetType().Name, _Id);
                 }
 
                 Value = value;
@@ -220,7 +220,7 @@ namespace GameMain.ECS
             {
                 if (_Type != value.GetType())
                 {
-                    ECSLog.Inst.Warn("SetString Wrong:Local Type={0}, Value Type={1} Id={2}", _Type.Name, value.GetType().Name, _Id);
+                    ECSLog.Inst.Warn("SetString Wrong:Local Type={0}, Value Type={1} Id={2}", _Type?.Name, value.GetType().Name, _Id);
                 }
 
                 Value = value;
@@ -274,7 +274,7 @@ namespace GameMain.ECS
         {
             if (typ != value.GetType())
             {
-                ECSLog.Inst.Error("FuncName={0} Wrong:Local Type={1}, Value Type={2}", funcName, typ.Name, value.GetType().Name);
+                ECSLog.Inst.Error("FuncName={0} Wrong:Local Type={1}, Value Type={2}", funcName, typ?.Name, value.GetType().Name);
                 return null;
             }
 
@@ -289,21 +289,23 @@ namespace GameMain.ECS
 
         public IVariable Add(object value)
         {
-            // On failure _Operator returns null, and that null is assigned, notified and stored,
-            // replacing the old value.
-            Value = _Operator("Add", _DictOptAdd, _Type, _Value, value);
+            // On failure _Operator returns null, and the old value stays, with no notice or store.
+            object result = _Operator("Add", _DictOptAdd, _Type, _Value, value);
+            if (result != null) Value = result;
             return this;
         }
 
         public IVariable Subtract(object value)
         {
-            Value = _Operator("Subtract", _DictOptSub, _Type, _Value, value);
+            object result = _Operator("Subtract", _DictOptSub, _Type, _Value, value);
+            if (result != null) Value = result;
             return this;
         }
 
         public IVariable Multiply(object value)
         {
-            Value = _Operator("Multiply", _DictOptMultiple, _Type, _Value, value);
+            object result = _Operator("Multiply", _DictOptMultiple, _Type, _Value, value);
+            if (result != null) Value = result;
             return this;
         }
 
@@ -311,7 +313,8 @@ namespace GameMain.ECS
         {
             // For an int divisor of 0 this throws DivideByZeroException; float and double give
             // Infinity or NaN instead.
-            Value = _Operator("Divide", _DictOptDivide, _Type, _Value, value);
+            object result = _Operator("Divide", _DictOptDivide, _Type, _Value, value);
+            if (result != null) Value = result;
             return this;
         }
 
@@ -464,13 +467,13 @@ namespace GameMain.ECS
         }
 
         /// <summary>
-        /// Throws when other or this variable's Value is null.
+        /// Throws when other is null; two null values are equal.
         /// </summary>
         public bool Equals(IVariable other)
         {
             return _Id == other.Id
                 && _Owner.Equals(other.Owner)
-                && Value.Equals(other.Value);
+                && Equals(Value, other.Value);
         }
     }
 }

@@ -34,11 +34,11 @@ namespace Scripts.SDK
             string data = Json.Serialize (callbackInfo.toDictionary ());
             Debug.Log ("ATSDK callback onAdImpress :" + placementId + "->" + data);
             // Sends the serialized impression info to the Java class's nebulaEvent with the
-            // current activity and event code 7. It needs the Android player and creates new Java
-            // proxies on every impression.
-            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jo = new AndroidJavaObject("com.cyrolin.MyJavaClass");
-            AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity"); 
+            // current activity and event code 7. It needs the Android player; the Java proxies
+            // made for each impression are disposed when it returns.
+            using AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using AndroidJavaObject jo = new AndroidJavaObject("com.cyrolin.MyJavaClass");
+            using AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity"); 
             jo.Call("nebulaEvent",currentActivity,7,data);
         }
         public void onAdLoad(string placementId)

@@ -22,9 +22,9 @@ namespace Scripts.SDK
             // logs an empty list.
             Debug.LogFormat("SDKAssist CallStaticMethod className:{0} methodName:{1} args:{2}", className, methodName,
                 argStr);
-            var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            var jo = new AndroidJavaObject(className);
-            var jActivityObj = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using var jo = new AndroidJavaObject(className);
+            using var jActivityObj = jc.GetStatic<AndroidJavaObject>("currentActivity");
             string ret = "";
             int count = args.Length;
             // Only zero, one or two extra arguments are forwarded; with three or more no Java call
@@ -60,9 +60,9 @@ namespace Scripts.SDK
             }
 
             Debug.LogFormat("SDKAssist umEvent args:{0}", argStr);
-            var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
-            var jActivityObj = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
+            using var jActivityObj = jc.GetStatic<AndroidJavaObject>("currentActivity");
             string ret = "";
             int count = args.Length;
             // With zero or more than two arguments nothing is sent and the returned value stays
@@ -91,9 +91,9 @@ namespace Scripts.SDK
             }
 
             Debug.LogFormat("SDKAssist umEventObject args:{0}", argStr);
-            var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
-            var jActivityObj = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
+            using var jActivityObj = jc.GetStatic<AndroidJavaObject>("currentActivity");
             string ret = "";
             // Exactly two arguments are required; any other count only logs a warning and returns
             // an empty string.
@@ -114,18 +114,18 @@ namespace Scripts.SDK
 
         public static void playVideo()
         {
-            var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
-            var applicationArgv0 = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
+            using var applicationArgv0 = jc.GetStatic<AndroidJavaObject>("currentActivity");
             // The Java side takes a second string argument; an empty string is passed here.
             sdk.Call("playVideo", applicationArgv0, "");
         }
 
         public static void login(bool isWx)
         {
-            var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
-            var applicationArgv0 = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
+            using var applicationArgv0 = jc.GetStatic<AndroidJavaObject>("currentActivity");
             // "wx" selects that login path on the Java side; any other login passes an empty
             // string.
             if (isWx)
@@ -141,26 +141,26 @@ namespace Scripts.SDK
 
         public static void nebulaFirstEvent()
         {
-            var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
-            var applicationArgv0 = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
+            using var applicationArgv0 = jc.GetStatic<AndroidJavaObject>("currentActivity");
             sdk.Call("nebulaFirstEvent", applicationArgv0);
         }
 
         public static void nebulaActiveEvent(int type)
         {
-            var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
-            var activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
+            using var activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
             // The int is passed through unchanged as the event type.
             sdk.Call("nebulaActiveEvent", activity, type);
         }
 
         public static void wxPay(int money, int scene)
         {
-            var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
-            var activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
+            using var activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
             // Money and scene are forwarded as ints; any unit or range is decided by the Java
             // side.
             sdk.Call("wxPay", activity, money,scene);
@@ -168,17 +168,17 @@ namespace Scripts.SDK
 
         public static void wxCyrolinPay(int money, int scene)
         {
-            var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
-            var activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
+            using var activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
             sdk.Call("wxCyrolinPay", activity, money,scene);
         }
 
         public static void setPlayerInfo(string info)
         {
-            var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
-            var activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
+            using var activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
             sdk.Call("setPlayerInfo", activity, info);
         }
 
@@ -186,8 +186,8 @@ namespace Scripts.SDK
         {
             // Unlike the other calls, the Java object is created before the activity is fetched;
             // the order does not change the arguments sent.
-            var jo = new AndroidJavaObject("com.cyrolin.MyJavaClass");
-            var activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer")
+            using var jo = new AndroidJavaObject("com.cyrolin.MyJavaClass");
+            using var activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer")
                 .GetStatic<AndroidJavaObject>("currentActivity");
             jo.Call("showToast", activity, msg);
         }
