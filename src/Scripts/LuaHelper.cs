@@ -117,14 +117,11 @@ namespace Scripts
                 // request is done; one with no error counts as found. Other platforms check the
                 // file system.
                 if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.WebGLPlayer) {
-                    using (WWW req = new WWW(path)) {
-                        while (!req.isDone)
-                            System.Threading.Thread.Sleep(10);
-                        if (!string.IsNullOrEmpty(req.error))
-                            ScriptLog.Inst.Log("LuaHelper FindFile req.Error={0}", req.error);
-                        else
-                            return path;
-                    }
+                    string error = RequestError(path);
+                    if (!string.IsNullOrEmpty(error))
+                        ScriptLog.Inst.Log("LuaHelper FindFile req.Error={0}", error);
+                    else
+                        return path;
                 } else if (File.Exists(path))
                     return path;
             }
@@ -135,18 +132,27 @@ namespace Scripts
             for (int i = 0; i < searchPaths.Count; ++i) {
                 path = searchPaths[i].Replace("?", fileNameFull);
                 if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.WebGLPlayer) {
-                    using (WWW req = new WWW(path)) {
-                        while (!req.isDone)
-                            System.Threading.Thread.Sleep(10);
-                        if (!string.IsNullOrEmpty(req.error))
-                            ScriptLog.Inst.Log("LuaHelper FindFile req.Error={0}", req.error);
-                        else
-                            return path;
-                    }
+                    string error = RequestError(path);
+                    if (!string.IsNullOrEmpty(error))
+                        ScriptLog.Inst.Log("LuaHelper FindFile req.Error={0}", error);
+                    else
+                        return path;
                 } else if (File.Exists(path))
                     return path;
             }
             return null;
+        }
+
+        /// <summary>
+        /// Waits for the request to finish, as its error is known only then.
+        /// </summary>
+        internal static string RequestError(string path)
+        {
+            using (WWW req = new WWW(path)) {
+                while (!req.isDone)
+                    System.Threading.Thread.Sleep(10);
+                return req.error;
+            }
         }
 
         public static string GetFitPath(string fileName)

@@ -167,11 +167,11 @@ namespace Scripts {
         private void ReadAssetBundleInPkg(){
             // Probes files.txt first, then empty.txt. If neither exists, Lua is never started.
             string path = Assist.InPkgPath + "files.txt";
-            string xx = _RequestError(path);
+            string xx = LuaHelper.RequestError(path);
             if (!string.IsNullOrEmpty(xx)){
                 Debug.LogError("安卓平台:files.txt not exist:" + path);
                 path = Assist.InPkgPath + "empty.txt";
-                xx = _RequestError(path);
+                xx = LuaHelper.RequestError(path);
                 if (!string.IsNullOrEmpty(xx)){
                     Debug.LogError("安卓平台:empty.txt not exist:" + path);
                     Debug.LogError("安卓平台:资源文件不存在，无法运行");
@@ -179,15 +179,6 @@ namespace Scripts {
                 }
             }
             StartCoroutine(OnReadFileInPkg(path));
-        }
-
-        // Waits for the request to finish, as its error is known only then.
-        private static string _RequestError(string path){
-            using (WWW req = new WWW(path)){
-                while (!req.isDone)
-                    System.Threading.Thread.Sleep(10);
-                return req.error;
-            }
         }
 
         private IEnumerator OnReadFileInPkg(string pathInPkg){
