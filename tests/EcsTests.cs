@@ -45,7 +45,7 @@ namespace Game.Tests
             return e;
         }
 
-        // ---- jobs 3 and 17: the game's context with its systems ----
+        // ---- the game's context with its systems ----
 
         [Fact]
         public void GameContext_RunsItsSystems_GroupsAndSceneEvents()
@@ -81,7 +81,7 @@ namespace Game.Tests
             Assert.DoesNotContain(e, ctx.GetEntities());
         }
 
-        // ---- job 3: matchers, groups, observers, systems, collisions ----
+        // ---- matchers, groups, observers, systems, collisions ----
 
         [Fact]
         public void Matcher_SelectsByAllAnyNone_AndEqualMatchersShareOneGroup()
@@ -228,7 +228,7 @@ namespace Game.Tests
             Assert.Equal(new[] { "a.init", "b.init", "a.exec", "b.exec", "a.clean", "b.clean", "a.down", "b.down" }, log);
         }
 
-        // ---- job 3: destruction and the pool ----
+        // ---- destruction and the pool ----
 
         [Fact]
         public void DestroyedEntity_LeavesContextAndGroups_AndIsReusedOnceNothingRetainsIt()
@@ -274,7 +274,7 @@ namespace Game.Tests
             Assert.False(Logged(LogType.Error, "Retained"));
         }
 
-        // ---- job 4: variables, storage, methods ----
+        // ---- variables, storage, methods ----
 
         [Fact]
         public void Variable_TypedAccess_WarnsOnMismatch_AndArithmeticNeedsSameType()
@@ -397,7 +397,7 @@ namespace Game.Tests
             Assert.Null(camp.GetMethod("hit"));
         }
 
-        // ---- job 5: FSMs and procedures ----
+        // ---- FSMs and procedures ----
 
         class Step : Procedure
         {
@@ -465,7 +465,7 @@ namespace Game.Tests
             Assert.Equal(new[] { "Idle.init", "Run.init", "Idle.enter", "Idle.update", "Idle.exit", "Run.enter" }, log);
         }
 
-        // ---- job 18: logging ----
+        // ---- logging ----
 
         [Fact]
         public void NodeErrors_AndTheLoggers_ReachTheUnityLog()

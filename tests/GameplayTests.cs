@@ -61,7 +61,7 @@ namespace Game.Tests
             };
         }
 
-        // ---- job 15: weapons and animation ----
+        // ---- weapons and animation ----
 
         [Fact]
         public void Soldier_ShootsDryAndTheReloadClipEventRefillsAndClearsReloading_HumanDrivesItsAnimator()
@@ -149,7 +149,7 @@ namespace Game.Tests
             Assert.Equal("TakeOut", animator.currentState);
         }
 
-        // ---- job 14: the player ----
+        // ---- the player ----
 
         [Fact]
         public void Player_IdlesUntilKeysMoveIt_ThenRuns_StandsOnTheGround_JumpsAndLands_DrivesItsArms()
@@ -246,7 +246,7 @@ namespace Game.Tests
             Assert.True(look.transform.rotation == Quaternion.Euler(-30f, 30f, 0f));
         }
 
-        // ---- job 16: pools and effects ----
+        // ---- pools and effects ----
 
         [Fact]
         public void Ammo_FliesToItsEndAndRecyclesItself_TheNextShotReusesIt_NoPrefabNoShot()
@@ -350,7 +350,7 @@ namespace Game.Tests
             Assert.False(GL.wireframe);
         }
 
-        // ---- job 17: entity makers and the systems' groups ----
+        // ---- entity makers and the systems' groups ----
 
         [Fact]
         public void Makers_GiveEntitiesThatTheSystemsGroupsHold()
@@ -376,7 +376,7 @@ namespace Game.Tests
             Assert.True(lua.Entity.IsHasComponent(typeof(EventComponent).FullName));
         }
 
-        // ---- job 18: logging ----
+        // ---- logging ----
 
         [Fact]
         public void ScriptLog_TagsItsLines_WhichReachTheLogAndTheConsole()

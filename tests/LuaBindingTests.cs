@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Job 7: Lua code reaching the game's classes through CS, the registered wraps in
+    // Lua code reaching the game's classes through CS, the registered wraps in
     // src/XLua/CSObjectWrap and reflection, with errors crossing both ways.
     public class LuaBindingTests : IDisposable
     {
