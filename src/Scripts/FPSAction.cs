@@ -29,7 +29,7 @@ namespace Scripts
         public override void Awake()
         {
             base.Awake();
-            _DataProvider = (IGoap) GetComponent<IGoap>();
+            _DataProvider = GetComponent<IGoap>();
         }
 
         public float GetCost()

@@ -33,7 +33,7 @@ namespace Scripts
 
         private void Start()
         {
-            _DataProvider = (IGoap) GetComponent<IGoap>();
+            _DataProvider = GetComponent<IGoap>();
             _DataProvider.Agent = this;
             foreach (FPSAction action in GetComponents<FPSAction>())
             {

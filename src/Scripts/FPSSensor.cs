@@ -14,8 +14,8 @@ namespace Scripts
         /// _BlackBoard or _DataProvider.
         /// </summary>
         public virtual void InitSensor() {
-            _BlackBoard = (IBlackBoard) GetComponent<IBlackBoard>();
-            _DataProvider = (IGoap) GetComponent<IGoap>();
+            _BlackBoard = GetComponent<IBlackBoard>();
+            _DataProvider = GetComponent<IGoap>();
         }
 
         public virtual void UpdateSensor() {

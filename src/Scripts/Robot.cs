@@ -28,7 +28,7 @@ namespace Scripts {
 
         private void Start() {
             // Init writes to _BlackBoard, so it must run after this lookup.
-            _BlackBoard = (BlackBoard) GetComponent<BlackBoard>();
+            _BlackBoard = GetComponent<BlackBoard>();
             // A Brain assigned from outside is kept; otherwise the FPSBrain on this object is
             // fetched and initialised.
             if (Brain == null) {
