@@ -37,10 +37,10 @@ namespace Scripts
             // Soldier stands still while reloading and blocks others as an obstacle.
             GetComponent<NavMeshAgent>().enabled = false;
             GetComponent<NavMeshObstacle>().enabled = true;
-            AIStringBoolDictionary dataProvider = agent.GetComponent<Soldier>().GetWorldState();
+            AIStringBoolDictionary worldState = agent.GetComponent<Soldier>().GetWorldState();
             // IsReloading is set here; nothing in this action clears it.
-            dataProvider[AICond.IsReloading] = true;
-            dataProvider[AICond.IsCruising] = false;
+            worldState[AICond.IsReloading] = true;
+            worldState[AICond.IsCruising] = false;
 
             this.CallT<string>(E_EVT.OnCrossFade, "Filling");
 
