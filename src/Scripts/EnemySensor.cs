@@ -24,19 +24,19 @@ namespace Scripts
             Collider[] cls = Physics.OverlapSphere(transform.position, AlertRadius, mask.value);
             if (cls.Length > 0) {
                 GameObject trgObj = null;
-                float dis = 0;
+                float nearestDistance = 0;
                 foreach (Collider cl in cls) {
                     // Colliders sharing this object's tag are ignored. Among the rest the nearest
                     // wins, and on equal distance the first one found stays.
                     if (!cl.CompareTag(tag)) {
                         if (trgObj == null) {
                             trgObj = cl.gameObject;
-                            dis = (cl.gameObject.transform.position - transform.position).magnitude;
+                            nearestDistance = (cl.gameObject.transform.position - transform.position).magnitude;
                         } else {
-                            float tp = (cl.gameObject.transform.position - transform.position).magnitude;
-                            if (tp < dis) { 
+                            float distance = (cl.gameObject.transform.position - transform.position).magnitude;
+                            if (distance < nearestDistance) { 
                                 trgObj = cl.gameObject;
-                                dis = tp;
+                                nearestDistance = distance;
                             }
                         }
                     }
