@@ -114,11 +114,11 @@ namespace Scripts {
             LuaEnv.DoString(string.Format("require '{0}'",luaMain), "Main");
             // Main is found through the script table's fallback to globals. If it is absent,
             // nothing runs and no error is raised.
-            LuaFunction luaClsOpenKeySend = scriptTable.GetInPath<LuaFunction>("Main");
-            if (luaClsOpenKeySend != null) {
-                luaClsOpenKeySend.Call();
-                luaClsOpenKeySend.Dispose();
-                luaClsOpenKeySend = null;
+            LuaFunction mainFunction = scriptTable.GetInPath<LuaFunction>("Main");
+            if (mainFunction != null) {
+                mainFunction.Call();
+                mainFunction.Dispose();
+                mainFunction = null;
             }
         }
 
@@ -131,19 +131,19 @@ namespace Scripts {
         public object[] CallFunction(string funcName, params object[] args){
             object[] objs = new object[0];
             if (args.Length > 0) {
-                LuaFunction luaRequire = _ScriptTable.GetInPath<LuaFunction>(funcName);
-                if (luaRequire != null) {
-                    objs = luaRequire.Call(args);
-                    luaRequire.Dispose();
-                    luaRequire = null;
+                LuaFunction luaFunction = _ScriptTable.GetInPath<LuaFunction>(funcName);
+                if (luaFunction != null) {
+                    objs = luaFunction.Call(args);
+                    luaFunction.Dispose();
+                    luaFunction = null;
                 }
             }
             else{
-                LuaFunction luaClsOpenKeySend = _ScriptTable.GetInPath<LuaFunction>(funcName);
-                if (luaClsOpenKeySend != null) {
-                    objs = luaClsOpenKeySend.Call();
-                    luaClsOpenKeySend.Dispose();
-                    luaClsOpenKeySend = null;
+                LuaFunction luaFunction = _ScriptTable.GetInPath<LuaFunction>(funcName);
+                if (luaFunction != null) {
+                    objs = luaFunction.Call();
+                    luaFunction.Dispose();
+                    luaFunction = null;
                 }
             }
             return objs;
@@ -167,12 +167,12 @@ namespace Scripts {
         private void ReadAssetBundleInPkg(){
             // Probes files.txt first, then empty.txt. If neither exists, Lua is never started.
             string path = Assist.InPkgPath + "files.txt";
-            string xx = LuaHelper.RequestError(path);
-            if (!string.IsNullOrEmpty(xx)){
+            string error = LuaHelper.RequestError(path);
+            if (!string.IsNullOrEmpty(error)){
                 Debug.LogError("安卓平台:files.txt not exist:" + path);
                 path = Assist.InPkgPath + "empty.txt";
-                xx = LuaHelper.RequestError(path);
-                if (!string.IsNullOrEmpty(xx)){
+                error = LuaHelper.RequestError(path);
+                if (!string.IsNullOrEmpty(error)){
                     Debug.LogError("安卓平台:empty.txt not exist:" + path);
                     Debug.LogError("安卓平台:资源文件不存在，无法运行");
                     return;
@@ -204,10 +204,10 @@ namespace Scripts {
             }
 
             StreamReader reader = new StreamReader(memory, Encoding.UTF8);
-            string str = string.Empty;
-            while ((str = reader.ReadLine()) != null){
+            string line = string.Empty;
+            while ((line = reader.ReadLine()) != null){
                 // Each line is '|'-separated; only the first field, a relative path, is used.
-                string[] data = str.Split('|');
+                string[] data = line.Split('|');
                 string inpkgFileFullPath = Assist.InPkgPath + data[0];
                 string fileInSandBox = Assist.SandBoxPath + data[0];
                 string dir = Path.GetDirectoryName(fileInSandBox);
