@@ -168,8 +168,8 @@ namespace Scripts
             {
                 // Keeps the design aspect ratio: the height is scaled to the real screen ratio,
                 // e.g. 750/1080*1920 = 1333.
-                float calcWidth = Mathf.Floor(initWidth / Screen.width * Screen.height);
-                initHeight = calcWidth;//计算出相同比例的实际高度  用来自适应宽度
+                float calcHeight = Mathf.Floor(initWidth / Screen.width * Screen.height);
+                initHeight = calcHeight;//计算出相同比例的实际高度  用来自适应宽度
             }
             else
             {
