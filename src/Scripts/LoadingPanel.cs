@@ -19,7 +19,7 @@ namespace Scripts {
         /// Highest progress seen per loader slot. A loader passing fCount n writes slot n-1, so
         /// fCount must be 1 to 6.
         /// </summary>
-        private float[] v = new float[6];
+        private float[] slotProgress = new float[6];
 
         public override void Initialize(IEntity entity){
             base.Initialize(entity);
@@ -51,14 +51,14 @@ namespace Scripts {
         public void LoadingAt(float progess,int fCount=1,string path="ss") {
             float gap = 100f / fCount;
             float pGap = packNum / fCount;
-            float cur = v[fCount - 1];
+            float cur = slotProgress[fCount - 1];
             // A slot only ever rises, so a lower report cannot move that loader's part of the bar
             // backwards.
             if (progess > cur)
-                v[fCount - 1] = (int) progess;
+                slotProgress[fCount - 1] = (int) progess;
             float sum = 0;
-            for (int i = 0; i < v.Length; i++){
-                sum += v[i];
+            for (int i = 0; i < slotProgress.Length; i++){
+                sum += slotProgress[i];
             }
             ProgressBar.value = sum/ 5* (500 - luaLoadCount_) + luaLoadCount_;
 
