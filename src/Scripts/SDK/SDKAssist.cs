@@ -116,26 +116,26 @@ namespace Scripts.SDK
         {
             using var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             using var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
-            using var applicationArgv0 = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using var activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
             // The Java side takes a second string argument; an empty string is passed here.
-            sdk.Call("playVideo", applicationArgv0, "");
+            sdk.Call("playVideo", activity, "");
         }
 
         public static void login(bool isWx)
         {
             using var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             using var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
-            using var applicationArgv0 = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using var activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
             // "wx" selects that login path on the Java side; any other login passes an empty
             // string.
             if (isWx)
             {
                 var applicationArgv1 = "wx";
-                sdk.Call("login", applicationArgv0, applicationArgv1);
+                sdk.Call("login", activity, applicationArgv1);
             }
             else
             {
-                sdk.Call("login", applicationArgv0, "");
+                sdk.Call("login", activity, "");
             }
         }
 
@@ -143,8 +143,8 @@ namespace Scripts.SDK
         {
             using var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             using var sdk = new AndroidJavaObject("com.cyrolin.MyJavaClass");
-            using var applicationArgv0 = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            sdk.Call("nebulaFirstEvent", applicationArgv0);
+            using var activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            sdk.Call("nebulaFirstEvent", activity);
         }
 
         public static void nebulaActiveEvent(int type)
