@@ -130,8 +130,7 @@ namespace Scripts.SDK
             // string.
             if (isWx)
             {
-                var applicationArgv1 = "wx";
-                sdk.Call("login", activity, applicationArgv1);
+                sdk.Call("login", activity, "wx");
             }
             else
             {
