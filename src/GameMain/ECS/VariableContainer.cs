@@ -15,19 +15,19 @@ namespace GameMain.ECS
             }
         }
 
-        string _OwnerName = string.Empty;
+        string _ModuleName = string.Empty;
 
         public string Module
         {
             get
             {
-                return _OwnerName;
+                return _ModuleName;
             }
         }
 
         public VariableContainer(string moduleName)
         {
-            _OwnerName = moduleName;
+            _ModuleName = moduleName;
         }
 
         /// <summary>
