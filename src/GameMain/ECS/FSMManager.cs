@@ -71,9 +71,9 @@ namespace GameMain.ECS
                 {
                     _ListFSM.Add(c.Value);
                 }
-                foreach (IFSM list in _ListFSM)
+                foreach (IFSM fsm in _ListFSM)
                 {
-                    list.Update(elapseDelta, realElapseDelta);
+                    fsm.Update(elapseDelta, realElapseDelta);
                 }
             }
         }
