@@ -36,10 +36,10 @@ namespace GameMain.ECS
                 return null;
             }
 
-            TypeNamePair ftnp = new TypeNamePair(states[0].StateType);
-            if (_DictFSM.ContainsKey(ftnp))
+            TypeNamePair fsmKey = new TypeNamePair(states[0].StateType);
+            if (_DictFSM.ContainsKey(fsmKey))
             {
-                Printer.sException("FSM:{0} is already exist.", ftnp);
+                Printer.sException("FSM:{0} is already exist.", fsmKey);
                 return null;
             }
 
@@ -54,7 +54,7 @@ namespace GameMain.ECS
                 state.OnInit(fsm);
             }
 
-            _DictFSM.Add(ftnp, fsm);
+            _DictFSM.Add(fsmKey, fsm);
             return fsm;
 
 
@@ -79,13 +79,13 @@ namespace GameMain.ECS
         }
         public void DestoryFSM(Type _type)
         {
-            TypeNamePair ftnp = new TypeNamePair(_type);
+            TypeNamePair fsmKey = new TypeNamePair(_type);
             IFSM fsm; ;
             // An unknown type does nothing. Destroy runs before the entry is removed.
-            if (_DictFSM.TryGetValue(ftnp, out fsm))
+            if (_DictFSM.TryGetValue(fsmKey, out fsm))
             {
                 fsm.Destroy();
-                _DictFSM.Remove(ftnp);
+                _DictFSM.Remove(fsmKey);
             }
 
 
