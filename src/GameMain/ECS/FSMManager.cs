@@ -80,7 +80,7 @@ namespace GameMain.ECS
         public void DestoryFSM(Type _type)
         {
             TypeNamePair fsmKey = new TypeNamePair(_type);
-            IFSM fsm; ;
+            IFSM fsm;
             // An unknown type does nothing. Destroy runs before the entry is removed.
             if (_DictFSM.TryGetValue(fsmKey, out fsm))
             {
