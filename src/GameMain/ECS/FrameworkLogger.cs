@@ -18,7 +18,7 @@ namespace GameMain.ECS
         {
         }
 
-        public void Exception(string sExceptioi, params object[] arguments)
+        public void Exception(string sException, params object[] arguments)
         {
         }
         
