@@ -127,7 +127,7 @@ namespace GameMain.ECS {
         }
 
         private  void Awake() {
-            resetWindowRect = windowRect = new Rect (20, 20, Screen.width - 40, Screen.height - 40);
+            resetWindowRect = windowRect = new Rect (margin, margin, Screen.width - 2 * margin, Screen.height - 2 * margin);
             ECSLog.Inst.Log($"MyConsole Awake()");
         }
 
