@@ -186,16 +186,16 @@ namespace GameMain.ECS {
 
         // 绘制日志列表
         private void _DrawLogsList () {
-            float margin = 50.0f;
+            float scrollbarSize = 50.0f;
             // 设置滚动条的属性
-            GUI.skin.verticalScrollbarUpButton.fixedWidth = margin;
-            GUI.skin.verticalScrollbarDownButton.fixedWidth = margin;
-            GUI.skin.verticalScrollbarThumb.fixedWidth = margin;
-            GUI.skin.verticalScrollbar.fixedWidth = margin;
-            GUI.skin.verticalSliderThumb.fixedWidth = margin;
-            GUI.skin.horizontalScrollbar.fixedHeight = margin;
-            GUI.skin.horizontalScrollbarThumb.fixedHeight = margin;
-            GUI.skin.horizontalSliderThumb.fixedHeight = margin;
+            GUI.skin.verticalScrollbarUpButton.fixedWidth = scrollbarSize;
+            GUI.skin.verticalScrollbarDownButton.fixedWidth = scrollbarSize;
+            GUI.skin.verticalScrollbarThumb.fixedWidth = scrollbarSize;
+            GUI.skin.verticalScrollbar.fixedWidth = scrollbarSize;
+            GUI.skin.verticalSliderThumb.fixedWidth = scrollbarSize;
+            GUI.skin.horizontalScrollbar.fixedHeight = scrollbarSize;
+            GUI.skin.horizontalScrollbarThumb.fixedHeight = scrollbarSize;
+            GUI.skin.horizontalSliderThumb.fixedHeight = scrollbarSize;
 
             _ScrollPosition = GUILayout.BeginScrollView (_ScrollPosition, true, true);
             int pageSize = IsOpenStackTrace ? MAX_PAGE_SIZE : 40;
