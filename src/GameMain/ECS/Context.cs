@@ -374,20 +374,17 @@ namespace GameMain.ECS
 
         public IVariable AP(string vId, object value)
         {
-            var property = _PropertyContainer.DeclareVariable(vId, value);
-            return property;
+            return _PropertyContainer.DeclareVariable(vId, value);
         }
 
         public IVariable SP(string vId, object value)
         {
-            var property = _PropertyContainer.ModifyVariable(vId, value);
-            return property;
+            return _PropertyContainer.ModifyVariable(vId, value);
         }
 
         public IVariable GP(string vId)
         {
-            var property = _PropertyContainer.GetVariable(vId);
-            return property;
+            return _PropertyContainer.GetVariable(vId);
         }
 
         public object GetPropertyValue(string vId, object defaultValue)
