@@ -290,7 +290,7 @@ namespace GameMain.ECS
             return group;
         }
 
-        public void ClearComponentPool(int index) { var now = System.DateTime.Now; }
+        public void ClearComponentPool(int index) { }
 
         public void ClearComponenPools() { }
 
