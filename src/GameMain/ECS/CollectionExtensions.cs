@@ -183,10 +183,10 @@ namespace GameMain.ECS
 		object GetValue(string vId, object defaultValue);
 
 		//vId(string):Variable Id
-		void SetPropertyValue<T>(string vId, T defaultValue);
+		void SetPropertyValue<T>(string vId, T value);
 
 		//vId(string):Variable Id
-		void SetValueT<T>(string vId, T defaultValue);
+		void SetValueT<T>(string vId, T value);
 
 		//vId(string):Variable Id
 		//evt:事件句柄

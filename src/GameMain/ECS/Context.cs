@@ -402,14 +402,14 @@ namespace GameMain.ECS
             return _PropertyContainer.GetValue(vId, defaultValue);
         }
 
-        public void SetPropertyValue<T>(string vId, T defaultValue)
+        public void SetPropertyValue<T>(string vId, T value)
         {
-            _PropertyContainer.SetValueT<T>(vId, defaultValue);
+            _PropertyContainer.SetValueT<T>(vId, value);
         }
 
-        public void SetValueT<T>(string vId, T defaultValue)
+        public void SetValueT<T>(string vId, T value)
         {
-            _PropertyContainer.SetValueT<T>(vId, defaultValue);
+            _PropertyContainer.SetValueT<T>(vId, value);
         }
 
         public void BindProperty(string vId, VariableOnValueChanged evt)

@@ -162,9 +162,9 @@ namespace GameMain.ECS
 
         public object GetValue(string vId,object defaultValue) { return _PropertyComponent.VariableContainer.GetValue(vId, defaultValue); }
 
-        public void SetPropertyValue<T>(string vId,T defaultValue) { _PropertyComponent.VariableContainer.SetValueT<T>(vId, defaultValue); }
+        public void SetPropertyValue<T>(string vId,T value) { _PropertyComponent.VariableContainer.SetValueT<T>(vId, value); }
         
-        public void SetValueT<T>(string vId,T defaultValue) { _PropertyComponent.VariableContainer.SetValueT<T>(vId, defaultValue); }
+        public void SetValueT<T>(string vId,T value) { _PropertyComponent.VariableContainer.SetValueT<T>(vId, value); }
 
         public void BindProperty(string vId,VariableOnValueChanged evt) { _PropertyComponent.VariableContainer.Bind(vId, evt); }
 
