@@ -7,8 +7,8 @@ namespace GameMain.ECS
         /// <summary>
         /// The message reports the length it received. Exactly one index is expected.
         /// </summary>
-        public MatcherException(int indices)
-            : base("matcher.indices.Length must be 1 but was " + indices)
+        public MatcherException(int indicesLength)
+            : base("matcher.indices.Length must be 1 but was " + indicesLength)
         {
         }
     }
