@@ -61,14 +61,14 @@ namespace GameMain.ECS
         /// </summary>
         public virtual bool FindPropertyContainer(GameObject go)
         {
-            var temp = go.GetComponent<PropertyComponent>();
-            if (temp != null)
+            var found = go.GetComponent<PropertyComponent>();
+            if (found != null)
             {
                 if (_PropertyComponent != null)
                 {
-                    temp.VariableContainer.Combine(_PropertyComponent.VariableContainer);
+                    found.VariableContainer.Combine(_PropertyComponent.VariableContainer);
                 }
-                _PropertyComponent = temp;
+                _PropertyComponent = found;
                 return true;
             }
 
@@ -81,14 +81,14 @@ namespace GameMain.ECS
         /// </summary>
         public virtual bool FindEventContainer(GameObject go)
         {
-            var temp = go.GetComponent<EventComponent>();
-            if (temp != null && temp.MethodContainer != null)
+            var found = go.GetComponent<EventComponent>();
+            if (found != null && found.MethodContainer != null)
             {
                 if (_EventComponent != null)
                 {
-                    temp.MethodContainer.Combine(_EventComponent.MethodContainer);
+                    found.MethodContainer.Combine(_EventComponent.MethodContainer);
                 }
-                _EventComponent = temp;
+                _EventComponent = found;
                 return true;
             }
 
