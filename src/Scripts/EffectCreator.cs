@@ -41,11 +41,10 @@ namespace Scripts
         protected static Dictionary<string, Stack<GameObject>> _DictStatck;
         static EffectCreator()
         {
-            Dictionary<string, Stack<GameObject>> dict = new Dictionary<string, Stack<GameObject>>();
-            dict.Add("qiangkou_ef", new Stack<GameObject>());
-            dict.Add("shouji_hong_ef", new Stack<GameObject>());
-            dict.Add("shouji_lan_ef", new Stack<GameObject>());
-            _DictStatck = dict;
+            _DictStatck = new Dictionary<string, Stack<GameObject>>();
+            _DictStatck.Add("qiangkou_ef", new Stack<GameObject>());
+            _DictStatck.Add("shouji_hong_ef", new Stack<GameObject>());
+            _DictStatck.Add("shouji_lan_ef", new Stack<GameObject>());
         }
 
         protected static Stack<GameObject> _CurrentStack;
